@@ -1,0 +1,7 @@
+namespace CyleRia.Core.Contracts.Helpers
+{
+    public interface ITextWidthCalculator
+    {
+        double GetWidth(string text);
+    }
+}

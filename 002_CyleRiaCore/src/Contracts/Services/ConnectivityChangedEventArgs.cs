@@ -1,0 +1,9 @@
+using System;
+
+namespace CyleRia.Core.Contracts.Services
+{
+    public class ConnectivityChangedEventArgs : EventArgs
+    {
+        public bool IsConnected { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyleRia.Core.Contracts.Services
+{
+    public interface IExtendedAppService
+    {
+        void OpenUrl(string appUrl, string webUrl);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace CyleRia.Core.Contracts.Services
+{
+    public interface ITrackerService
+    {
+        void TrackEvent(string eventName, Dictionary<string, string> parameters);
+    }
+}

@@ -1,0 +1,8 @@
+namespace CyleRia.Core.Extensions
+{
+    public enum BaseItemType
+    {
+        Class,
+        Program,
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using Realms;
+
+namespace CyleRia.Core.Models.Database
+{
+    [Preserve(AllMembers = true)]
+    public class FilterOptionItemDbModel : RealmObject
+    {
+        [PrimaryKey]
+        [Preserve]
+        public string Id { get; set; }
+
+        [Preserve]
+        public int Type { get; set; }
+
+        [Preserve]
+        public string Category { get; set; }
+
+        [Preserve]
+        public string FilterItemName { get; set; }
+
+        [Preserve]
+        public string Description { get; set; }
+
+        [Preserve]
+        public bool IsSelected { get; set; }
+
+        [Preserve]
+        public string ImageUrl { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace CyleRia.Core.Models.Enums
+{
+    public enum FilterType
+    {
+        None,
+        Style,
+        Teacher,
+        Length,
+        Level,
+        Intensity,
+        Focus,
+        Media,
+    }
+}

@@ -1,0 +1,13 @@
+using CyleRia.Core.Extensions;
+
+namespace CyleRia.Core.Models.Enums
+{
+    public enum MediaTypeEnum
+    {
+        Video,
+        Audio,
+        [Description("Audio w/ Slides")]
+        AudioWithSlides,
+        Unknown
+    }
+}

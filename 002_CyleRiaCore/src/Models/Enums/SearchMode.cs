@@ -1,0 +1,9 @@
+namespace CyleRia.Core.Models.Enums
+{
+    public enum SearchMode
+    {
+        Unknown,
+        FilterMode,
+        KeywordsMode
+    }
+}

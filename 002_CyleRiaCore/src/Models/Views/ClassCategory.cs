@@ -1,0 +1,8 @@
+namespace CyleRia.Core.Models.Views
+{
+    public class ClassCategory
+    {
+        public string Name { get; set; }
+        public bool IsMainCategory { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace CyleRia.Core.Services
+{
+    public interface IErrorTracker
+    {
+        void TrackError(Exception exception);
+
+        void TrackError(string error);
+    }
+}
