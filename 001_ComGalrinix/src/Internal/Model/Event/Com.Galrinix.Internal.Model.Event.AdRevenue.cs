@@ -4,7 +4,7 @@ using Java.Interop;
 
 namespace Com.Galrinix.Internal.Model.Event {
     [global::Android.Runtime.Register ("com/galrinix/internal/model/event/AdRevenue", DoNotGenerateAcw=true)]
-    public class AdRevenue : global::Com.Galrinix.Internal.Model.Event.AFEvent {
+    public class AdRevenue : global::Com.Galrinix.AFEvent {
 
         internal static IntPtr class_ref {
             get {

@@ -4,7 +4,7 @@ using Java.Interop;
 
 namespace Com.Galrinix.Internal.Model.Event {
     [global::Android.Runtime.Register ("com/galrinix/internal/model/event/BackgroundEvent", DoNotGenerateAcw=true)]
-    public abstract class BackgroundEvent : global::Com.Galrinix.Internal.Model.Event.AFEvent {
+    public abstract class BackgroundEvent : global::Com.Galrinix.AFEvent {
 
         internal static IntPtr class_ref {
             get {

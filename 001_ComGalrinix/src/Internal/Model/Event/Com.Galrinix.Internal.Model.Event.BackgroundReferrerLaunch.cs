@@ -4,7 +4,7 @@ using Java.Interop;
 
 namespace Com.Galrinix.Internal.Model.Event {
     [global::Android.Runtime.Register ("com/galrinix/internal/model/event/BackgroundReferrerLaunch", DoNotGenerateAcw=true)]
-    public class BackgroundReferrerLaunch : global::Com.Galrinix.Internal.Model.Event.AFEvent {
+    public class BackgroundReferrerLaunch : global::Com.Galrinix.AFEvent {
 
         internal static IntPtr class_ref {
             get {

@@ -4,7 +4,7 @@ using Java.Interop;
 
 namespace Com.Galrinix.Internal.Model.Event {
     [global::Android.Runtime.Register ("com/galrinix/internal/model/event/Launch", DoNotGenerateAcw=true)]
-    public class Launch : global::Com.Galrinix.Internal.Model.Event.AFEvent {
+    public class Launch : global::Com.Galrinix.AFEvent {
 
         internal static IntPtr class_ref {
             get {
