@@ -351,7 +351,7 @@ namespace CyleRia.Core.Extensions
                         }
                     }
                 }
-                LogHelper.Debug($"Downloaded and saved {file.Uri}", ext: "DownloadAndSaveFile");
+                LogHelper.Debug($"Downloaded and saved {file.Uri}");
             }
             catch (Exception e)
             {

@@ -173,7 +173,10 @@ namespace CyleRia.Core.Helpers
         {
             Unknown,
             FireTV,
-            AndroidTV
+            AndroidTV,
+            Mobile,
+            AndroidPhone,
+            iPhoneOrIPad
         }
 
         /// <summary>

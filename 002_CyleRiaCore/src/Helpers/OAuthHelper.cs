@@ -4,8 +4,6 @@ using System.Net;
 using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
-using CyleRia.Core.Agents;
-using CyleRia.Core.Models.UserManagmentApp.ResponseApiModels;
 
 namespace CyleRia.Core.Helpers
 {

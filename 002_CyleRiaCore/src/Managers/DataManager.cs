@@ -66,11 +66,12 @@ namespace CyleRia.Core.Managers
             _refitService =  RestService.For<IRefitService>(new HttpClient(new CustomHttpHandler()) { BaseAddress = new Uri(ConstantHelper.BaseApiUrl),  Timeout = TimeSpan.FromSeconds(ConstantHelper.RequestTimeout) },
             new RefitSettings
             {
-                JsonSerializerSettings = new Newtonsoft.Json.JsonSerializerSettings
+                ContentSerializer = new NewtonsoftJsonContentSerializer(new Newtonsoft.Json.JsonSerializerSettings
                 {
                     NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore,
                     DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Ignore
-                },
+                }),
+                TransportExceptionFactory = (request, exception, token) => exception,
             });
             _filterRepository = filterRepository;
             _downloadsFilterRepository = downloadsFilterRepository;
@@ -390,10 +391,10 @@ namespace CyleRia.Core.Managers
         public async Task<DeviceInfoApiModel> GetDeviceInfo()
         {
             string deviceType = GetDeviceType();
-            return await _apiService.Request(() => _refitService.GetDeviceInfo(deviceType, DeviceInfoHelper.DeviceId), isTimeoutIgnored: true);
+            return await _apiService.Request(() => _refitService.GetDeviceInfo(deviceType, DeviceInfoHelper.DeviceId));
         }
 
-        public async Task<(AccessStateEnum access, double trialDays)> GetAccessMode()
+        public async Task<(AccessStateEnum, double)> GetAccessMode()
         {
             var accessInfo = await _apiService.Request(() => _refitService.GetAccessMode(), RefreshToken);
 
@@ -484,7 +485,7 @@ namespace CyleRia.Core.Managers
         {
             string deviceType = GetDeviceType();
 
-            var token = await _apiService.Request(() => _refitService.Login(username, password, deviceType, DeviceInfoHelper.DeviceId), isTimeoutIgnored: true);
+            var token = await _apiService.Request(() => _refitService.Login(username, password, deviceType, DeviceInfoHelper.DeviceId));
 
             if (token == null || token == "Device Not Registered" || token.Contains("Device Not Registered"))
             {

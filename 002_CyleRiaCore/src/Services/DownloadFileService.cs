@@ -98,7 +98,7 @@ namespace CyleRia.Core.Services
 
                         if (canSendProgress)
                         {
-                            progress.Report((file, fileQueue.ProgressUi));
+                            ((IProgress<(FileModel, IProgress<double>)>)progress).Report((file, fileQueue.ProgressUi));
                         }
                     }
                     while (!(quit || pauseToken.IsCancellationRequested));

@@ -1,5 +1,4 @@
 using System;
-using CyleRia.Core.Models.DeskApiModels.RequestApiModels;
 using CyleRia.Core.Models.Views;
 
 namespace CyleRia.Core.Helpers.Mappers

@@ -88,7 +88,7 @@ namespace CyleRia.Core.Helpers.Mappers
             foreach (var type in dbOptions.Select(i => i.Type).Distinct())
             {
                 var options = dbOptions.Where(i => i.Type == type);
-                if (type != (int)FilterType.SearchFocus)
+                if (type != (int)FilterType.Focus)
                 {
                     var filterOptions = new System.Collections.Generic.List<FilterOptionItemModel>();
 
@@ -153,7 +153,7 @@ namespace CyleRia.Core.Helpers.Mappers
             foreach (var type in dbOptions.Select(i => i.Type).Distinct())
             {
                 var options = dbOptions.Where(i => i.Type == type);
-                if (type != (int)FilterType.SearchFocus)
+                if (type != (int)FilterType.Focus)
                 {
                     var filterOptions = new System.Collections.Generic.List<FilterOptionItemModel>();
 
@@ -282,7 +282,7 @@ namespace CyleRia.Core.Helpers.Mappers
                     {
                         filterOptions.Add(new FilterOptionItemDbModel()
                         {
-                            Type = (int)FilterType.SearchFocus,
+                            Type = (int)FilterType.Focus,
                             Id = o.Id,
                             Category = g.Title,
                             FilterItemName = o.Title,
@@ -394,7 +394,7 @@ namespace CyleRia.Core.Helpers.Mappers
                     {
                         filterOptions.Add(new DownloadsFilterOptionItemDbModel()
                         {
-                            Type = (int)FilterType.SearchFocus,
+                            Type = (int)FilterType.Focus,
                             Id = o.Id,
                             Category = g.Title,
                             FilterItemName = o.Title,
@@ -418,7 +418,7 @@ namespace CyleRia.Core.Helpers.Mappers
 
         public static System.Collections.Generic.List<CyleRia.Core.Models.Views.SortOptionModel> SortOptionsDbToSortOptions(this System.Collections.Generic.List<CyleRia.Core.Models.Database.SortOptionDbModel> dbOptions, FilterTargetTypeEnum targetType)
         {
-            if (targetType == FilterTargetTypeEnum.All)
+            if (targetType == FilterTargetTypeEnum.AllClasses)
             {
                 return dbOptions.Select(o => new CyleRia.Core.Models.Views.SortOptionModel()
                 {

@@ -7,6 +7,7 @@ namespace CyleRia.Core.Models.Enums
         DeviceRegisteredTrialExpired,
         UserRegisteredTrial,
         UserRegisteredTrialExpired,
-        Subscription
+        Subscription,
+        NoConnection
     }
 }

@@ -10,5 +10,7 @@ namespace CyleRia.Core.Models.Enums
         Intensity,
         Focus,
         Media,
+        IncludeVideo,
+        IncludeAudio,
     }
 }
