@@ -23,11 +23,11 @@ namespace CyleRia.FireTV
             container.RegisterSingleton<ITimerService, TimerService>();
             container.RegisterSingleton<ITrackerService, TrackerService>();
 
-            if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.Android)
+            if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.AndroidTV)
             {
                 container.RegisterSingleton<IInAppBilling, InAppBillingAndroidImpl>();
             }
-            else if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.Amazon)
+            else if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.FireTV)
             {
                 container.RegisterSingleton<IInAppBilling, InAppBillingAmazonImpl>();
             }

@@ -17,14 +17,13 @@ using MvvmCross.Converters;
 using MvvmCross.Platforms.Android;
 using MvvmCross.Platforms.Android.Binding;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
-using MvvmCross.Platforms.Android.Binding.Views;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;
 using CyleRia.FireTV.Controls;
 
 namespace CyleRia.FireTV
 {
-    [PreserveAttribute(AllMembers = true)]
+    [Android.Runtime.Preserve(AllMembers = true)]
     public class LinkerPleaseInclude
     {
         private void IncludeButton(Button button)

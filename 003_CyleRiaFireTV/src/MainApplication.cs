@@ -55,12 +55,12 @@ namespace CyleRia.FireTV
             if (Application.Context.PackageManager.HasSystemFeature(AMAZON_FEATURE_FIRE_TV))
             {
                 // Runs on an Amazon Device.
-                return ConstantHelper.TypeOfDevice.Amazon;
+                return ConstantHelper.TypeOfDevice.FireTV;
             }
             else
             {
                 // Runs on an Android Device.
-                return ConstantHelper.TypeOfDevice.Android;
+                return ConstantHelper.TypeOfDevice.AndroidTV;
             }
         }
     }

@@ -20,7 +20,6 @@ using MvvmCross.Platforms.Android;
 using MvvmCross.Platforms.Android.Presenters;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using MvvmCross.ViewModels;
-using CyleRia.FireTV.Activities.Base;
 
 namespace CyleRia.FireTV.Helpers
 {

@@ -4,7 +4,6 @@
  */
 using MvvmCross;
 using MvvmCross.Binding.Bindings.Target.Construction;
-using MvvmCross.Binding.Bindings.TypeConverters;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;
 using MvvmHelpers;
 using CyleRia.Core.Extensions;

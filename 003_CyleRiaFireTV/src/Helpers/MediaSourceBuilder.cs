@@ -163,6 +163,24 @@ namespace CyleRia.FireTV.Helpers
             return C.TypeOther;
         }
 
+        /// <summary>
+        /// HLS for the (format=m3u8-aapl) manifest addresses; otherwise by the extension of the
+        /// path (an ".ism/manifest" address counts as ".ism"); null when the extension is unknown.
+        /// </summary>
+        string GetMimeType(Uri uri)
+        {
+            var address = uri.ToString().Split('?')[0].ToLowerInvariant();
+            if (address.Contains("(format=m3u8-aapl"))
+            {
+                return "application/x-mpegURL";
+            }
+            if (address.EndsWith("/manifest"))
+            {
+                address = address.Substring(0, address.Length - "/manifest".Length);
+            }
+            return _mimeTypes.TryGetValue(System.IO.Path.GetExtension(address), out var mimeType) ? mimeType : null;
+        }
+
         IDataSourceFactory BuildDataSourceFactory(bool useBandwidthMeter, bool isHttp)
         {
             return BuildDataSourceFactory(useBandwidthMeter ? BANDWIDTH_METER : null, isHttp);

@@ -5,7 +5,9 @@
  * text.
  */
 using MvvmValidation;
+using System.Linq;
 using System.Text.RegularExpressions;
+using CyleRia.Core.Helpers;
 
 namespace CyleRia.FireTV.Helpers
 {
@@ -68,6 +70,29 @@ namespace CyleRia.FireTV.Helpers
             }
 
             return new RuleResult();
+        }
+
+        /// <summary>
+        /// The rules of Core's PasswordValidator: length between MinPasswordLength and
+        /// MaxPasswordLength, and at least two of upper case, lower case, number, symbol.
+        /// </summary>
+        public static RuleResult ValidatePassword(string password)
+        {
+            var result = new RuleResult();
+            if (string.IsNullOrWhiteSpace(password) || password.Length < ConstantHelper.MinPasswordLength)
+            {
+                result.AddError(string.Format("Password can not be less then {0} characters", ConstantHelper.MinPasswordLength));
+            }
+            else if (new[] { password.Any(char.IsUpper), password.Any(char.IsLower), password.Any(char.IsNumber), password.Any(s => !char.IsLetterOrDigit(s) && !char.IsControl(s)) }.Count(b => b) < 2)
+            {
+                result.AddError("Password must contain at least two of next conditions:\n\n- Lower Case Letter\n- Upper Case Letter\n- Number\n- Symbol");
+            }
+            else if (password.Length > ConstantHelper.MaxPasswordLength)
+            {
+                result.AddError(string.Format("Password can not be longer then {0} characters", ConstantHelper.MaxPasswordLength));
+            }
+
+            return result;
         }
 
         private static RuleResult IsNotEmptyValidation(string value, string propertyName)

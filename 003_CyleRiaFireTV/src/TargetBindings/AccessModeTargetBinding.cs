@@ -23,7 +23,7 @@ namespace CyleRia.FireTV.TargetBindings
                 return;
             }
 
-            if (value.AccessState == AccessStateEnum.HasSubscription ||
+            if (value.AccessState == AccessStateEnum.Subscription ||
                 value.AccessState == AccessStateEnum.Unknown)
             {
                 target.Text = string.Empty;
@@ -31,22 +31,22 @@ namespace CyleRia.FireTV.TargetBindings
                 return;
             }
 
-            if (value.AccessState == AccessStateEnum.InTrial)
+            if (value.AccessState == AccessStateEnum.DeviceRegisteredTrial)
             {
                 target.Text = $"You have {value.DaysRemaining} days remaining on your trial. Select Activate Now to extend " +
                                 $"by an additional {value.TrialDays.RegistrationTrialDays} days.";
             }
-            else if (value.AccessState == AccessStateEnum.InActivation)
+            else if (value.AccessState == AccessStateEnum.DeviceRegisteredTrialExpired)
             {
                 target.Text = "Your initial trial has expired. Select Activate Now to extend by an additional " +
                                 $"{value.TrialDays.RegistrationTrialDays} days.";
             }
-            else if (value.AccessState == AccessStateEnum.InExtension)
+            else if (value.AccessState == AccessStateEnum.UserRegisteredTrial)
             {
                 target.Text = $"You have {value.DaysRemaining} days remaining on your extended trial." +
                                 $"Purchase a subscription for full access.";
             }
-            else if (value.AccessState == AccessStateEnum.InExpiration)
+            else if (value.AccessState == AccessStateEnum.UserRegisteredTrialExpired)
             {
                 target.Text = "Your trial has expired. Purchase a subscription for full access:  " +
                                 $"Go to www.classes-portal.example, login, and select Join Now.";

@@ -149,11 +149,11 @@ namespace CyleRia.FireTV.TargetBindings
 		{
 			var fractionalPart = System.Math.Round(value - System.Math.Truncate(value), 2);
 			var parts = fractionalPart.ToString().Split(new string[] { ",", "." }, StringSplitOptions.RemoveEmptyEntries);
-			if (parts.Length >= 1)
+			if (parts.Length > 1)
 			{
-				return parts[1];
+				return parts[1].PadRight(2, '0');
 			}
-			return string.Empty;
+			return "00";
 		}
 	}
 }

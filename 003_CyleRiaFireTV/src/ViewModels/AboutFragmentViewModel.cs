@@ -66,7 +66,7 @@ namespace CyleRia.FireTV.ViewModels
         private IMvxAsyncCommand _goToSubscriptionDetailsCommand;       
         public IMvxAsyncCommand GoToSubscriptionDetailsCommand => _goToSubscriptionDetailsCommand ?? (_goToSubscriptionDetailsCommand = new MvxAsyncCommand(async () =>
         {
-            if (AccessMode == null || AccessMode.AccessState != AccessStateEnum.PremierPlus)
+            if (AccessMode == null || AccessMode.AccessState != AccessStateEnum.Subscription)
             {
                 return;
             }

@@ -212,19 +212,20 @@ namespace CyleRia.FireTV.ViewModels
             _hadErrorsInInit = false;
             await base.Initialize();
             LogHelper.Setup();
-            await DataManager.GetFiltersAsync(FilterDataCallback, (!_isFavorites ? FilterTargetTypeEnum.Home : FilterTargetTypeEnum.Favorites), true);
+            await DataManager.GetFiltersAsync(FilterDataCallback, (!_isFavorites ? FilterTargetTypeEnum.AllClasses : FilterTargetTypeEnum.Favorites), true);
 
-            _sortOptionList = await DataManager.GetSortingOptions(_isFavorites ? FilterTargetTypeEnum.Favorites : FilterTargetTypeEnum.Home);
+            _sortOptionList = await DataManager.GetSortingOptions(_isFavorites ? FilterTargetTypeEnum.Favorites : FilterTargetTypeEnum.AllClasses);
             if (Filter == null || _originalFilter == null || _sortOptionList == null)
             {
                 _hadErrorsInInit = true;
+                return;
             }
 
             if (string.IsNullOrEmpty(_originalFilter.KeywordSearch))
-                CurrentSearchMode = SearchMode.Filters;
+                CurrentSearchMode = SearchMode.FilterMode;
             else
             {
-                CurrentSearchMode = SearchMode.Keyword;
+                CurrentSearchMode = SearchMode.KeywordsMode;
                 KeywordSearch = string.Copy(_originalFilter.KeywordSearch);
             }
 
@@ -260,12 +261,12 @@ namespace CyleRia.FireTV.ViewModels
 
                 DeleteDisabledFromFilter();
 
-                if (CurrentSearchMode == SearchMode.Keyword)
+                if (CurrentSearchMode == SearchMode.KeywordsMode)
                 {
                     KeywordSearch = string.Empty;
                     _originalFilter.KeywordSearch = string.Empty;
                     _filter.KeywordSearch = string.Empty;
-                    CurrentSearchMode = SearchMode.Filters;
+                    CurrentSearchMode = SearchMode.FilterMode;
                 }
 
                 if (_isFavorites)
@@ -549,7 +550,7 @@ namespace CyleRia.FireTV.ViewModels
                         try
                         {
                             IsLoading = true;
-                            if (CurrentSearchMode == SearchMode.Filters)
+                            if (CurrentSearchMode == SearchMode.FilterMode)
                             {
                                 ClearFilter(_filter);
                                 ClearFilter(_originalFilter);
@@ -564,12 +565,12 @@ namespace CyleRia.FireTV.ViewModels
                                 await RaisePropertyChanged(nameof(Levels));
 
                             }
-                            else if (CurrentSearchMode == SearchMode.Keyword)
+                            else if (CurrentSearchMode == SearchMode.KeywordsMode)
                             {
                                 KeywordSearch = string.Empty;
                                 _originalFilter.KeywordSearch = string.Empty;
                                 _filter.KeywordSearch = string.Empty;
-                                CurrentSearchMode = SearchMode.Filters;
+                                CurrentSearchMode = SearchMode.FilterMode;
                             }
                             if (_isFavorites)
                                 DataManager.SaveFavoritesFilterState(_originalFilter);
@@ -674,13 +675,13 @@ namespace CyleRia.FireTV.ViewModels
                         try
                         {
                             IsLoading = true;
-                            if (CurrentSearchMode == SearchMode.Filters)
+                            if (CurrentSearchMode == SearchMode.FilterMode)
                             {
                                 ClearFilter(_filter);
                                 ClearFilter(_originalFilter);
 
                                 DeleteDisabledFromFilter();
-                                CurrentSearchMode = SearchMode.Keyword;
+                                CurrentSearchMode = SearchMode.KeywordsMode;
 
                                 await RaisePropertyChanged(nameof(LengthString));
                                 await RaisePropertyChanged(nameof(Styles));

@@ -11,7 +11,6 @@ using CyleRia.FireTV.Helpers;
 using Unity;
 using CyleRia.FireTV.Contracts;
 using CyleRia.Core.BusinessLogic.Services;
-using CyleRia.FireTV.Contracts.Services;
 
 namespace CyleRia.FireTV.ViewModels
 {
@@ -237,11 +236,11 @@ namespace CyleRia.FireTV.ViewModels
         {
             var title = "ERROR";
             string message = null;
-            if (AccessManager.AccessState == Core.Models.Enums.AccessStateEnum.TrialExpiredUserNotRegistered)
+            if (AccessManager.AccessState == Core.Models.Enums.AccessStateEnum.DeviceRegisteredTrialExpired)
             {
                 message = "No access. Your trial has expired, you can register as a user and login to extend your trial by 15 days. Select Activate Now from the menu.";
             }
-            else if (AccessManager.AccessState == Core.Models.Enums.AccessStateEnum.TrialExpired)
+            else if (AccessManager.AccessState == Core.Models.Enums.AccessStateEnum.UserRegisteredTrialExpired)
             {
                 message = "No Access. Your trial has expired you have to purchase a subscription for full access. Select Join Now from the menu.";
             }

@@ -15,7 +15,6 @@ using CyleRia.Core.Models.Api;
 using CyleRia.Core.Models.Enums;
 using CyleRia.Core.Models.Views;
 using CyleRia.FireTV.ViewModels.AllClasses;
-using CyleRia.Core.Manager;
 using MvvmHelpers;
 using CyleRia.FireTV.ViewModels.Common;
 using CyleRia.FireTV.Models;
@@ -70,7 +69,7 @@ namespace CyleRia.FireTV.ViewModels
 
                 _trackerService.TrackEvent(ConstantHelper.TrackerEvents.FG_VIEW_DASHBOARD);
 
-                if (AccessMode != null && (AccessMode.AccessState == AccessStateEnum.Trial || AccessMode.AccessState == AccessStateEnum.TrialExpired))
+                if (AccessMode != null && (AccessMode.AccessState == AccessStateEnum.DeviceRegisteredTrial || AccessMode.AccessState == AccessStateEnum.DeviceRegisteredTrialExpired))
                 {
                     TrialDaysApiModel trialDaysModel = await DataManager.GetRegistrationTrialDays();
                     if (trialDaysModel != null)
@@ -318,7 +317,7 @@ namespace CyleRia.FireTV.ViewModels
                             IsLoading = true;
                         }
                     }
-                }, testMenueTargetGroupType: Core.Models.Enums.FilterTargetTypeEnum.Focus, forceCleanup: false);
+                }, targetType: Core.Models.Enums.FilterTargetTypeEnum.AllClasses);
             }
             else
             {

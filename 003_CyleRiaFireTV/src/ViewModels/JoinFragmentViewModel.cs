@@ -114,7 +114,7 @@ namespace CyleRia.FireTV.ViewModels
 					+ string.Format("empty with state: {0}", purchase.PurchaseState));
 
                 string tokenValueByDeviceType;
-                if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.Amazon) {
+                if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.FireTV) {
                     tokenValueByDeviceType = "UID: " + purchase.UserId + " RID: " + purchase.PurchaseToken;
                 } else {
                     tokenValueByDeviceType = purchase.PurchaseToken;
@@ -181,7 +181,7 @@ namespace CyleRia.FireTV.ViewModels
 
 		private string GetDeviceType()
 		{
-			if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.Amazon)
+			if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.FireTV)
 			{
 				return ConstantHelper.Amazon;
 			}

@@ -5,13 +5,8 @@ using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using MvvmValidation;
 using CyleRia.Core.Helpers;
-using CyleRia.Core.Models.MessageBodies;
-using CyleRia.Core.Models.Request;
-using CyleRia.Core.ViewModels;
 using CyleRia.FireTV.Helpers;
 using CyleRia.FireTV.ViewModels.Common;
-using CyleRia.FireTV.Views.Fragments;
-using CyleRia.FireTV.ViewModels.Tutorials;
 
 namespace CyleRia.FireTV.ViewModels
 {

@@ -6,12 +6,8 @@ using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using MvvmValidation;
 using CyleRia.Core.Helpers;
-using CyleRia.Core.Models.Data;
 using CyleRia.Core.Models.Enums;
-using CyleRia.Core.Models.MessageBodies;
-using CyleRia.Core.Models.Request;
 using CyleRia.Core.Models.Views;
-using CyleRia.Core.ViewModels;
 using CyleRia.FireTV.Helpers;
 using CyleRia.FireTV.ViewModels.Common;
 using CyleRia.FireTV.ViewModels.AllClasses;
@@ -84,9 +80,9 @@ namespace CyleRia.FireTV.ViewModels
                     }
                 };
 
-                if (AccessMode.AccessState != AccessStateEnum.Expired &&
-                    AccessMode.AccessState != AccessStateEnum.Limited &&
-                    AccessMode.AccessState != AccessStateEnum.NullState)
+                if (AccessMode.AccessState != AccessStateEnum.DeviceRegisteredTrialExpired &&
+                    AccessMode.AccessState != AccessStateEnum.DeviceRegisteredTrial &&
+                    AccessMode.AccessState != AccessStateEnum.Unknown)
                 {
                     _menuItems.Insert(_menuItems.Count-1, new MenuItemModel
                     {
@@ -111,8 +107,8 @@ namespace CyleRia.FireTV.ViewModels
                     });
                 }
 
-                if (AccessMode.AccessState == AccessStateEnum.Trial ||
-                    AccessMode.AccessState == AccessStateEnum.Free)
+                if (AccessMode.AccessState == AccessStateEnum.UserRegisteredTrial ||
+                    AccessMode.AccessState == AccessStateEnum.UserRegisteredTrialExpired)
                 {
                     _menuItems.Insert(_menuItems.Count-1, new MenuItemModel
                     {

@@ -78,7 +78,7 @@ namespace CyleRia.FireTV.ViewModels
                 return;
             }
 
-            if (AccessMode.AccessState != AccessStateEnum.Subscribed && AccessMode.AccessState != AccessStateEnum.Offered && AccessMode.AccessState != AccessStateEnum.Free)
+            if (AccessMode.AccessState != AccessStateEnum.Subscription && AccessMode.AccessState != AccessStateEnum.UserRegisteredTrial && AccessMode.AccessState != AccessStateEnum.UserRegisteredTrialExpired)
             {
                 string title = "Error";
                 string message = "You must activate this channel first. Select Activate Now from the menu";

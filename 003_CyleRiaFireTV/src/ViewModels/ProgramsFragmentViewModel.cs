@@ -53,6 +53,7 @@ namespace CyleRia.FireTV.ViewModels
                 if (categories == null)
                 {
                     hadErrors = true;
+                    return;
                 }
 
                 foreach (var cat in categories)

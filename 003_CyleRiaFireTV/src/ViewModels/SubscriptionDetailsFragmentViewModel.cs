@@ -29,12 +29,12 @@ namespace CyleRia.FireTV.ViewModels
 				{
 					CanBeManaged = false;
 				}
-				else if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.Google &&
+				else if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.AndroidTV &&
 					_subscriptionInfo.StoreSubscriptionPayType == ConstantHelper.Google)
 				{
 					CanBeManaged = true;
 				}
-				else if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.Amazon &&
+				else if (IOContainer.TypeOfDevice == ConstantHelper.TypeOfDevice.FireTV &&
 					_subscriptionInfo.StoreSubscriptionPayType == ConstantHelper.Amazon)
 				{
 					CanBeManaged = true;
@@ -48,7 +48,7 @@ namespace CyleRia.FireTV.ViewModels
 		}
 		public bool CanBeManaged
 		{
-			get => false;
+			get => _canBeManaged;
 			set => SetProperty(ref _canBeManaged, value);
 		}
 

@@ -57,7 +57,7 @@ namespace CyleRia.FireTV.Views
             #endregion
 
             Android.Net.Uri uri = null; 
-            if (ViewModel.Url is null)
+            if (string.IsNullOrEmpty(ViewModel.Url))
                 return;
             uri = Android.Net.Uri.Parse(ViewModel.Url);
             var dataSourceFactory = new MediaSourceBuilder();

@@ -72,12 +72,12 @@ namespace CyleRia.FireTV.Helpers.Adapters
             if(!classSource.IsEnabled)
             {
                 var txtCaption = holder.ItemView.FindViewById<TextView>(Resource.Id.PremiumCaption);
-                if (_viewModel.AccessMode.AccessState == AccessStateEnum.InactivatedByPromocode)
+                if (_viewModel.AccessMode.AccessState == AccessStateEnum.DeviceRegisteredTrialExpired)
                 {
                     txtCaption.Text = "Activate Now to Access";
                     premiumContainer.Visibility = ViewStates.Visible;
                 }
-                else if(_viewModel.AccessMode.AccessState == AccessStateEnum.Expired)
+                else if(_viewModel.AccessMode.AccessState == AccessStateEnum.UserRegisteredTrialExpired)
                 {
                     txtCaption.Text = "Join Now to Access";
                     premiumContainer.Visibility = ViewStates.Visible;
@@ -90,12 +90,12 @@ namespace CyleRia.FireTV.Helpers.Adapters
             else if (BindingContext.DataContext is ProgramClassesPageViewModel)
             {
                 var txtCaption = holder.ItemView.FindViewById<TextView>(Resource.Id.PremiumCaption);
-                if (_viewModel.AccessMode.AccessState == AccessStateEnum.InactivatedByPromocode)
+                if (_viewModel.AccessMode.AccessState == AccessStateEnum.DeviceRegisteredTrialExpired)
                 {
                     txtCaption.Text = "Activate Now to Access";
                     premiumContainer.Visibility = ViewStates.Visible;
                 }
-                else if (_viewModel.AccessMode.AccessState == AccessStateEnum.Expired)
+                else if (_viewModel.AccessMode.AccessState == AccessStateEnum.UserRegisteredTrialExpired)
                 {
                     txtCaption.Text = "Join Now to Access";
                     premiumContainer.Visibility = ViewStates.Visible;

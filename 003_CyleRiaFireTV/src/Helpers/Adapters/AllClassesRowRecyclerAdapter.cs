@@ -4,7 +4,6 @@ using Android.Views;
 using AndroidX.ConstraintLayout.Widget;
 using AndroidX.Leanback.Widget;
 using MvvmCross.Base;
-using MvvmCross.Binding.ExtensionMethods;
 using MvvmCross.DroidX.Leanback.Widgets;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;

@@ -30,12 +30,12 @@ namespace CyleRia.FireTV.Helpers.Adapters
                 if (!classModel.IsEnabled)
                 {
                     var lockText = holder.ItemView.FindViewById<TextView>(Resource.Id.lockTextView);
-                    if (_viewModel.AccessMode.AccessState == AccessStateEnum.Expired)
+                    if (_viewModel.AccessMode.AccessState == AccessStateEnum.DeviceRegisteredTrialExpired)
                     {
                         lockText.Text = "Activate Now to Access";
                         constraintLayout.Visibility = ViewStates.Visible;
                     }
-                    else if (_viewModel.AccessMode.AccessState == AccessStateEnum.NotLoggedIn)
+                    else if (_viewModel.AccessMode.AccessState == AccessStateEnum.UserRegisteredTrialExpired)
                     {
                         lockText.Text = "Join Now to Access";
                         constraintLayout.Visibility = ViewStates.Visible;

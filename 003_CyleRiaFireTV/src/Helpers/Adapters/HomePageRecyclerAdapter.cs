@@ -2,13 +2,11 @@ using Android.Content;
 using AndroidX.RecyclerView.Widget;
 using Android.Views;
 using AndroidX.Leanback.Widget;
-using MvvmCross.Binding.ExtensionMethods;
 using MvvmCross.DroidX.Leanback.Widgets;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using CyleRia.FireTV.ViewModels;
-using CyleRia.FireTV.Helpers.Views;
 
 namespace CyleRia.FireTV.Helpers.Adapters
 {

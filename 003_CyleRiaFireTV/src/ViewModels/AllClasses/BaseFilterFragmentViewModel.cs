@@ -105,10 +105,10 @@ namespace CyleRia.FireTV.ViewModels.AllClasses
             }
 
             List<FilterOptionItemModel> selectedOriginalFilterOptions = originalFilter.FilterCategories.SelectMany(c => c.FilterOptions).Where(o => o.IsSelected).ToList();
-            var selectedCurrentFilterOptions = currentFilter.FilterCategories.Where(c => c.Type == FilterType.Artists ||
-                                                                                         c.Type == FilterType.Styles ||
-                                                                                         c.Type == FilterType.ClassLevels ||
-                                                                                         c.Type == FilterType.Duration
+            var selectedCurrentFilterOptions = currentFilter.FilterCategories.Where(c => c.Type == FilterType.Teacher ||
+                                                                                         c.Type == FilterType.Style ||
+                                                                                         c.Type == FilterType.Level ||
+                                                                                         c.Type == FilterType.Length
                                                                                    ).SelectMany(c => c.FilterOptions)?.Where(o => o.IsSelected)?.ToList();
 
             if (selectedOriginalFilterOptions.Count != selectedCurrentFilterOptions.Count)

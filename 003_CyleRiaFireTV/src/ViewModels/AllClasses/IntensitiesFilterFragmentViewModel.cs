@@ -28,7 +28,7 @@ namespace CyleRia.FireTV.ViewModels.AllClasses
         public override void Prepare(Dictionary<string, object> parameter)
         {
             base.Prepare(parameter);
-            Intensities = Filter?.FilterCategories?.FirstOrDefault(item => item.Type==Core.Models.Enums.FilterType.Intensities)?.FilterOptions;
+            Intensities = Filter?.FilterCategories?.FirstOrDefault(item => item.Type==Core.Models.Enums.FilterType.Intensity)?.FilterOptions;
             if (_intensities != null)
                 foreach (FilterOptionItemModel i in _intensities)
                     i.ImageUrl = ConvertTitleToImage(i.Title);

@@ -27,7 +27,7 @@ namespace CyleRia.FireTV.ViewModels.AllClasses
         public override void Prepare(Dictionary<string, object> parameter)
         {
             base.Prepare(parameter);
-            Styles = Filter?.FilterCategories?.FirstOrDefault(item => item.Type==Core.Models.Enums.FilterType.Styles)?.FilterOptions;
+            Styles = Filter?.FilterCategories?.FirstOrDefault(item => item.Type==Core.Models.Enums.FilterType.Style)?.FilterOptions;
         }
 
         public override async Task Initialize()

@@ -29,7 +29,7 @@ namespace CyleRia.FireTV.ViewModels.AllClasses
         public override void Prepare(Dictionary<string, object> parameter)
         {
             base.Prepare(parameter);
-            Teachers = Filter?.FilterCategories?.FirstOrDefault(item => item.Type==Core.Models.Enums.FilterType.Teachers)?.FilterOptions;
+            Teachers = Filter?.FilterCategories?.FirstOrDefault(item => item.Type==Core.Models.Enums.FilterType.Teacher)?.FilterOptions;
         }
 
         public override async Task Initialize()

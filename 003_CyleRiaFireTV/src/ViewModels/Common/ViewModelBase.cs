@@ -18,7 +18,7 @@ using TrackerEvents = CyleRia.Core.Helpers.ConstantHelper.TrackerEvents;
 
 namespace CyleRia.FireTV.ViewModels.Common
 {
-	public abstract class ViewModelBase : MvxViewModel, IViewModelBase
+	public abstract partial class ViewModelBase : MvxViewModel, IViewModelBase
 	{
 		#region Fields
 
@@ -109,7 +109,7 @@ namespace CyleRia.FireTV.ViewModels.Common
 		{
 			get
 			{
-				if (AccessMode.AccessState == AccessStateEnum.Subscriber)
+				if (AccessMode.AccessState == AccessStateEnum.Subscription)
 				{
 					return true;
 				}
@@ -119,6 +119,10 @@ namespace CyleRia.FireTV.ViewModels.Common
 				}
 			}
 		}
+
+		public bool IsActivated => AccessMode?.AccessState == AccessStateEnum.UserRegisteredTrial
+			|| AccessMode?.AccessState == AccessStateEnum.UserRegisteredTrialExpired
+			|| AccessMode?.AccessState == AccessStateEnum.Subscription;
 
 		#endregion
 
@@ -185,43 +189,6 @@ namespace CyleRia.FireTV.ViewModels.Common
 			}
 		}
 
-		private async Task<bool> LoginDevice()
-		{
-			var deviceToken = await DataManager.Login();
-			if (!string.IsNullOrWhiteSpace(deviceToken))
-			{
-				var accessState = AccessManager.UpdateAccessState().Result;
-				if (accessState != AccessStateEnum.Invalid)
-				{
-					return true;
-				}
-				else
-				{
-					LogHelper.Error(new Exception("Start Up Failure - Login Device Access Mode Invalid"), "Device ID=" + DeviceInfoHelper.DeviceId);
-					return false;
-				}
-			}
-			else
-			{
-				LogHelper.Error(new Exception("Start Up Failure - Login Device Failed w No Token"), "Device ID=" + DeviceInfoHelper.DeviceId);
-				return false;
-			}
-		}
-
-		private async Task RegisterDevice()
-		{
-			var registerDeviceResult = await DataManager.RegisterDevice();
-			if (registerDeviceResult)
-			{
-				Settings.IsNewToYoga = false;
-				var accessState = await DataManager.Login();
-				var loginResult = await LoginDevice();
-				if (!loginResult)
-				{
-					LogHelper.Error(new Exception("Start Up Failure - Device login failed right after registration"), "Device ID=" + DeviceInfoHelper.DeviceId);
-				}
-			}
-		}
 		protected virtual async void OnConnectivityChanged(object sender, ConnectivityChangedEventArgs e)
 		{
 			if (e.IsConnected && !_initializedWithoutErrors)
@@ -233,6 +200,51 @@ namespace CyleRia.FireTV.ViewModels.Common
 
 		#endregion
 	}
+
+    public abstract partial class ViewModelBase
+    {
+        #region Connectivity
+
+        private async Task<bool> LoginDevice()
+        {
+            var token = await DataManager.Login();
+            if (!string.IsNullOrWhiteSpace(token))
+            {
+                var loginAccessState = await AccessManager.UpdateAccessState();
+                if (loginAccessState != AccessStateEnum.Unknown)
+                {
+                    return true;
+                }
+                else
+                {
+                    LogHelper.Error(new Exception("Start Up Failure - Login Device Access Mode Invalid"), "Device ID=" + DeviceInfoHelper.DeviceId);
+                }
+            }
+            else
+            {
+                LogHelper.Error(new Exception("Start Up Failure - Login Device Failed w No Token"), "Device ID=" + DeviceInfoHelper.DeviceId);
+            }
+
+            return false;
+        }
+
+        private async Task RegisterDevice()
+        {
+            var isDeviceRegistered = await DataManager.RegisterDevice();
+            if (isDeviceRegistered)
+            {
+                Settings.IsNewToYoga = false;
+
+                bool ok = await LoginDevice();
+                if (!ok)
+                {
+                    LogHelper.Error(new Exception("Start Up Failure - Device login failed right after registration"), "Device ID=" + DeviceInfoHelper.DeviceId);
+                }
+            }
+        }
+
+        #endregion
+    }
 
 	public abstract class ViewModelBase<T> : MvxViewModel<T>, IViewModelBase
 	{
@@ -325,7 +337,7 @@ namespace CyleRia.FireTV.ViewModels.Common
 		{
 			get
 			{
-				if (AccessMode.AccessState == AccessStateEnum.Subscriber)
+				if (AccessMode.AccessState == AccessStateEnum.Subscription)
 				{
 					return true;
 				}
@@ -335,6 +347,10 @@ namespace CyleRia.FireTV.ViewModels.Common
 				}
 			}
 		}
+
+		public bool IsActivated => AccessMode?.AccessState == AccessStateEnum.UserRegisteredTrial
+			|| AccessMode?.AccessState == AccessStateEnum.UserRegisteredTrialExpired
+			|| AccessMode?.AccessState == AccessStateEnum.Subscription;
 
 		#endregion
 		#region Private methods
@@ -407,7 +423,7 @@ namespace CyleRia.FireTV.ViewModels.Common
 			if (!string.IsNullOrWhiteSpace(deviceToken))
 			{
 				var accessState = await AccessManager.UpdateAccessState();
-				if (accessState != AccessStateEnum.Invalid)
+				if (accessState != AccessStateEnum.Unknown)
 				{
 					return true;
 				}
