@@ -48,7 +48,7 @@ namespace CyleRia.FireTV.ViewModels
 		}
 		public bool CanBeManaged
 		{
-			get => _canBeManaged;
+			get => false;
 			set => SetProperty(ref _canBeManaged, value);
 		}
 
