@@ -57,6 +57,7 @@ namespace MvvmCross.Binding
                     {
                         case "Converter": description.Converter = value; break;
                         case "ConverterParameter": description.ConverterParameter = ParseLiteral(value); break;
+                        case "CommandParameter": description.Converter = "CommandParameter"; description.ConverterParameter = ParseLiteral(value); break;
                         case "FallbackValue": description.FallbackValue = ParseLiteral(value); description.HasFallback = true; break;
                         case "Mode": description.Mode = (MvxBindingMode)Enum.Parse(typeof(MvxBindingMode), value, true); break;
                         default: throw new FormatException($"Unknown binding option '{key}' in '{text}'");

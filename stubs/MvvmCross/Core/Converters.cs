@@ -37,9 +37,29 @@ namespace MvvmCross.Converters
             => throw new NotImplementedException();
     }
 
+    /// <summary>The "CommandParameter=X" binding option: hands on the bound command with X as its fixed parameter.</summary>
+    public class MvxCommandParameterValueConverter : MvxValueConverter<System.Windows.Input.ICommand, System.Windows.Input.ICommand>
+    {
+        protected override System.Windows.Input.ICommand Convert(System.Windows.Input.ICommand value, Type targetType, object parameter, CultureInfo culture)
+            => value == null ? null : new ParameterCommand(value, parameter);
+
+        private class ParameterCommand : System.Windows.Input.ICommand
+        {
+            private readonly System.Windows.Input.ICommand _inner;
+            private readonly object _parameter;
+            public ParameterCommand(System.Windows.Input.ICommand inner, object parameter) { _inner = inner; _parameter = parameter; }
+            public event EventHandler CanExecuteChanged { add => _inner.CanExecuteChanged += value; remove => _inner.CanExecuteChanged -= value; }
+            public bool CanExecute(object parameter) => _inner.CanExecute(_parameter);
+            public void Execute(object parameter) => _inner.Execute(_parameter);
+        }
+    }
+
     public class MvxValueConverterRegistry
     {
-        private readonly Dictionary<string, IMvxValueConverter> _converters = new Dictionary<string, IMvxValueConverter>();
+        private readonly Dictionary<string, IMvxValueConverter> _converters = new Dictionary<string, IMvxValueConverter>
+        {
+            ["CommandParameter"] = new MvxCommandParameterValueConverter()
+        };
 
         public void AddOrOverwrite(string name, IMvxValueConverter converter) => _converters[name] = converter;
 
