@@ -70,7 +70,7 @@ namespace Android.Widget
         protected ImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public Drawable Drawable { get; private set; }
-        // The address of the image shown (set by the image loaders), for the screen dump.
+        // The address of the image shown (set by the image loaders, or the app drawable's name), for the screen dump.
         public string ImageAddress { get; set; }
 
         public void SetImageDrawable(Drawable drawable)
@@ -79,7 +79,7 @@ namespace Android.Widget
             if (drawable is BitmapDrawable b && b.Bitmap?.Source != null) ImageAddress = b.Bitmap.Source;
         }
         public void SetImageBitmap(Bitmap bm) { Drawable = new BitmapDrawable(Context?.Resources, bm); ImageAddress = bm?.Source; }
-        public void SetImageResource(int resId) { Drawable = Context.Resources.GetDrawable(resId); ImageAddress = null; }
+        public void SetImageResource(int resId) { Drawable = Context.Resources.GetDrawable(resId); ImageAddress = resId == 0 ? null : Drawable.Description; }
     }
 
     public partial class ImageButton : ImageView

@@ -54,6 +54,21 @@ namespace CyleRia.Tests.Jobs
             return text;
         }
 
+        // Repeats a command until the device carries it out, e.g. a click sent while a loading cover is still up.
+        public string Retry(string command, int seconds = 20)
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(seconds);
+            while (true)
+            {
+                _device.StandardInput.WriteLine(command);
+                _device.StandardInput.Flush();
+                var (text, marker) = ReadUntilMarker(TimeSpan.FromSeconds(60));
+                if (marker == "<<< ok") return text;
+                Assert.True(DateTime.UtcNow < deadline && marker.StartsWith("<<< error"), $"`{command}` failed: {marker}\n{text}\n--- log ---\n{Log}");
+                Thread.Sleep(300);
+            }
+        }
+
         public string Screen() => Send("screen");
 
         public string WaitFor(string text, int seconds = 30) => Send($"wait \"{text}\" {seconds}", seconds + 30);
