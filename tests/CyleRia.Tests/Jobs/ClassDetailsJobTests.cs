@@ -80,7 +80,9 @@ namespace CyleRia.Tests.Jobs
             s.WaitFor("Remove from favorites");
             s.Send("back");
             s.Retry("click \"MY FAVORITES\"");
-            var list = s.WaitFor($"#classCardName \"{Class}\"");
+            s.Retry("focus classCard");
+            var list = s.Screen();
+            Assert.Contains($"#classCardName \"{Class}\"", list);
             Assert.Contains("#favTotalClassesText \"1\"", list);
             s.Retry("click classCard");
             s.WaitFor("Related classes");
