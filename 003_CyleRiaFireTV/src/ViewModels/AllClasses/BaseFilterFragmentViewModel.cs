@@ -108,6 +108,7 @@ namespace CyleRia.FireTV.ViewModels.AllClasses
             var selectedCurrentFilterOptions = currentFilter.FilterCategories.Where(c => c.Type == FilterType.Teacher ||
                                                                                          c.Type == FilterType.Style ||
                                                                                          c.Type == FilterType.Level ||
+                                                                                         c.Type == FilterType.Intensity ||
                                                                                          c.Type == FilterType.Length
                                                                                    ).SelectMany(c => c.FilterOptions)?.Where(o => o.IsSelected)?.ToList();
 
