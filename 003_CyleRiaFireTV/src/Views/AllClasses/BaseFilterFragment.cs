@@ -17,7 +17,7 @@ namespace CyleRia.FireTV.Views.AllClasses
             View.RequestFocus();
 
             ConstraintLayout classesListContainer = ((View.Parent as View).Parent as ViewGroup).FindViewById<ConstraintLayout>(Resource.Id.classesListContainer);
-            classesListContainer.DescendantFocusability = DescendantFocusability.AfterDescendants;
+            classesListContainer.DescendantFocusability = DescendantFocusability.BlockDescendants;
         }
 
         public override void OnPause()
@@ -25,7 +25,7 @@ namespace CyleRia.FireTV.Views.AllClasses
             base.OnPause();
 
             ConstraintLayout classesListContainer = ((View.Parent as View).Parent as ViewGroup).FindViewById<ConstraintLayout>(Resource.Id.classesListContainer);
-            classesListContainer.DescendantFocusability = DescendantFocusability.BlockDescendants;
+            classesListContainer.DescendantFocusability = DescendantFocusability.AfterDescendants;
             classesListContainer.RequestFocus();
         }
     }
