@@ -103,7 +103,8 @@ namespace MvvmCross.Platforms.Android.Presenters
 
         protected MvxViewModelRequest PendingRequest { get; set; }
 
-        protected virtual Activity CurrentActivity => ActivityTracker.Current;
+        // MvvmCross's top-activity tracker keeps an activity until it is destroyed, finishing or not.
+        protected virtual Activity CurrentActivity => ActivityTracker.Stack.LastOrDefault(a => !a.IsDestroyed);
 
         protected virtual FragmentManager CurrentFragmentManager => (CurrentActivity as FragmentActivity)?.SupportFragmentManager;
 
