@@ -105,6 +105,7 @@ namespace CyleRia.Stubs.Device
             var words = Split(line);
             var cmd = words[0];
             string error = null;
+            if (cmd == "click" || cmd == "focus" || cmd == "type" || cmd == "key" || cmd == "back") WaitWhileCovered();
             switch (cmd)
             {
                 case "screen":
@@ -138,6 +139,14 @@ namespace CyleRia.Stubs.Device
             }
             UiLooper.WaitIdle(10000);
             return error;
+        }
+
+        // A user with a remote waits while a dialog covers the screen (the app's loading cover closes once loading ends,
+        // after an await on a timer that the looper's idle check cannot see); bounded, then the input goes to the top window.
+        static void WaitWhileCovered(int millis = 5000)
+        {
+            var end = DateTime.UtcNow.AddMilliseconds(millis);
+            while (DateTime.UtcNow < end && ScreenDump.TopWindow?.Owner is Dialog) Thread.Sleep(50);
         }
 
         static string Key(Keycode code)
