@@ -103,8 +103,8 @@ namespace MvvmCross.Platforms.Android.Presenters
 
         protected MvxViewModelRequest PendingRequest { get; set; }
 
-        // MvvmCross's top-activity tracker keeps an activity until it is destroyed, finishing or not.
-        protected virtual Activity CurrentActivity => ActivityTracker.Stack.LastOrDefault(a => !a.IsDestroyed);
+        // MvvmCross's top-activity tracker keeps the last activity until another resumes or it is destroyed, finishing or not.
+        protected virtual Activity CurrentActivity => ActivityTracker.Current ?? ActivityTracker.Stack.LastOrDefault(a => !a.IsDestroyed);
 
         protected virtual FragmentManager CurrentFragmentManager => (CurrentActivity as FragmentActivity)?.SupportFragmentManager;
 
