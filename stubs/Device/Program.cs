@@ -51,6 +51,7 @@ namespace CyleRia.Stubs.Device
             ScreenDump.ExtraScreenText = UserDialogsText;
             StartApp(baseUrl);
             UiLooper.WaitIdle(30000, 200);
+            WaitWhileCovered(30000);
             Console.WriteLine("<<< ready");
 
             string line;
@@ -143,7 +144,7 @@ namespace CyleRia.Stubs.Device
 
         // A user with a remote waits while a dialog covers the screen (the app's loading cover closes once loading ends,
         // after an await on a timer that the looper's idle check cannot see); bounded, then the input goes to the top window.
-        static void WaitWhileCovered(int millis = 5000)
+        static void WaitWhileCovered(int millis = 15000)
         {
             var end = DateTime.UtcNow.AddMilliseconds(millis);
             while (DateTime.UtcNow < end && ScreenDump.TopWindow?.Owner is Dialog) Thread.Sleep(50);

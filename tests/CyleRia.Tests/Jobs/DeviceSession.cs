@@ -11,6 +11,9 @@ using System.Threading;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
+// Each job test runs a whole device and backend; run them one at a time so their timing is that of one user.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace CyleRia.Tests.Jobs
 {
     // Runs the stand-in backend and the device program (stubs/Device) in their own processes and drives the
