@@ -103,7 +103,8 @@ namespace MvvmCross.Platforms.Android.Presenters
 
         protected MvxViewModelRequest PendingRequest { get; set; }
 
-        protected virtual Activity CurrentActivity => ActivityTracker.Current;
+        // The top activity as its lifecycle tells: one that is finishing stays current until it is destroyed.
+        protected virtual Activity CurrentActivity => ActivityTracker.Stack.LastOrDefault(a => !a.IsDestroyed);
 
         protected virtual FragmentManager CurrentFragmentManager => (CurrentActivity as FragmentActivity)?.SupportFragmentManager;
 
