@@ -7,6 +7,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
+using MvvmCross.Logging;
 
 namespace MvvmCross.Binding
 {
@@ -128,7 +129,14 @@ namespace MvvmCross.Binding
             {
                 var property = FindProperty(obj.GetType(), step.Name);
                 if (property == null) return false;
-                value = property.GetValue(obj);
+                try { value = property.GetValue(obj); }
+                catch (TargetInvocationException e)
+                {
+                    // A getter that throws gives no value; the binding logs it and goes on.
+                    if (Mvx.IoCProvider?.CanResolve(typeof(IMvxLog)) == true)
+                        Mvx.IoCProvider.Resolve<IMvxLog>().Warn($"Binding source {step.Name} threw {e.InnerException?.GetType().Name}");
+                    return false;
+                }
                 return true;
             }
             if (obj is IList list && step.Index is int position)
