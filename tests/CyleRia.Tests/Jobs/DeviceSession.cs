@@ -27,7 +27,9 @@ namespace CyleRia.Tests.Jobs
         public string DataDir { get; }
         public string Log { get { lock (_log) return _log.ToString(); } }
 
-        public DeviceSession(string dataDir = null, string apiUrl = null)
+        // paidStore: the device runs from the test assembly's entry point (PaidStoreDevice), which sets the billing
+        // stand-in to paid before starting the device program; the switch stays in test code.
+        public DeviceSession(string dataDir = null, string apiUrl = null, bool paidStore = false)
         {
             DataDir = dataDir ?? Directory.CreateTempSubdirectory("cyleria-test-").FullName;
             if (apiUrl == null)
@@ -39,7 +41,7 @@ namespace CyleRia.Tests.Jobs
             }
             else
                 ApiUrl = apiUrl;
-            _device = Start("Device", $"--api {ApiUrl} --data \"{DataDir}\"");
+            _device = Start("Device", $"--api {ApiUrl} --data \"{DataDir}\"", paidStore ? typeof(PaidStoreDevice).Assembly.Location : null);
             var ready = ReadUntilMarker(TimeSpan.FromSeconds(90));
             Assert.True(ready.marker == "<<< ready", $"device did not start: {ready.marker}\n{ready.text}\n{Log}");
         }
@@ -100,10 +102,10 @@ namespace CyleRia.Tests.Jobs
             }
         }
 
-        Process Start(string project, string args)
+        Process Start(string project, string args, string testEntry = null)
         {
-            var dll = Path.Combine(Root, "stubs", project, "bin", Configuration, "net10.0", project + ".dll");
-            var psi = new ProcessStartInfo("dotnet", $"\"{dll}\" {args}")
+            var dll = testEntry ?? Path.Combine(Root, "stubs", project, "bin", Configuration, "net10.0", project + ".dll");
+            var psi = new ProcessStartInfo("dotnet", $"\"{dll}\" {(testEntry != null ? PaidStoreDevice.Switch + " " : "")}{args}")
             {
                 RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
                 UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(dll)
