@@ -113,6 +113,10 @@ namespace CyleRia.Stubs.Device
                 case "wait":
                     if (words.Count < 2) return "usage: wait \"TEXT\" [SECONDS]";
                     return Wait(words[1], words.Count > 2 ? double.Parse(words[2]) : 10);
+                case "time":
+                    if (words.Count < 2 || !double.TryParse(words[1], out var passing)) return "usage: time SECONDS";
+                    UiLooper.Advance((long)(passing * 1000));
+                    break;
                 case "network":
                     bool off = words.ElementAtOrDefault(1) == "off";
                     if (!off && words.ElementAtOrDefault(1) != "on") return "usage: network off|on";

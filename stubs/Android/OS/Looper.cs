@@ -28,7 +28,14 @@ namespace Android.OS
             thread.Start();
         }
 
-        static long Now => Environment.TickCount64;
+        static long skew;
+        static long Now => Environment.TickCount64 + Interlocked.Read(ref skew);
+
+        // Lets device time pass at once (as a test clock does): work posted for up to that much later becomes due now.
+        public void Advance(long millis)
+        {
+            lock (queue) { Interlocked.Add(ref skew, millis); Monitor.PulseAll(queue); }
+        }
 
         public void Post(Action work, long delayMillis = 0)
         {

@@ -90,6 +90,7 @@ namespace Android.Views
                 if (!string.IsNullOrEmpty(t.Text)) parts.Add(Quote(t.IsPassword ? new string('•', t.Text.Length) : t.Text));
                 if (!string.IsNullOrEmpty(t.Hint) && string.IsNullOrEmpty(t.Text)) parts.Add("hint=" + Quote(t.Hint));
                 if (!string.IsNullOrEmpty(t.Error)) parts.Add("error=" + Quote(t.Error));
+                if (t.TextColors?.Description != null) parts.Add("color=" + t.TextColors.Description);
             }
             if (v is CompoundButton cb) parts.Add(cb.Checked ? "[x]" : "[ ]");
             if (v is ImageView iv && iv.ImageAddress != null) parts.Add("image=" + iv.ImageAddress);
