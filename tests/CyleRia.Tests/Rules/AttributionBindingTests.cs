@@ -1,26 +1,33 @@
 using System.Collections.Generic;
 using System.Linq;
 using Com.Galrinix;
+using CyleRia.Core.BusinessLogic.Services;
+using CyleRia.Core.Contracts.Services;
+using CyleRia.FireTV.Services;
 using CyleRia.Stubs.Galrinix;
+using Microsoft.AppCenter.Analytics;
+using Unity;
 using Xunit;
 
 namespace CyleRia.Tests.Rules
 {
-    // Issue 5: the app's attribution calls run through the binding (GalriNixLib -> invoker -> JniPeerMembers) to the
-    // stand-in SDK, which records them. Until the app builds, TrackEvent is called as Services/TrackerService.cs does.
+    // Issue 5/8: an event tracked through the app's wiring (App registers its TrackerService, IOContainer wraps it in
+    // the aggregator with App Center) runs through the binding (GalriNixLib -> invoker -> JniPeerMembers) to the
+    // stand-in SDK, which records it, and reaches App Center.
+    [Collection("App statics")]
     public class AttributionBindingTests
     {
         [Fact]
-        public void TrackEvent_through_the_binding_is_recorded_with_its_values()
+        public void Tracked_event_reaches_the_sdk_through_the_binding_and_app_center()
         {
             GalriNixLib.Instance.Init("TEST_DEV_KEY", null, Android.App.Application.Context);
             GalriNixLib.Instance.StartTracking(Android.App.Application.Context, "TEST_DEV_KEY");
+            var container = new UnityContainer();
+            container.RegisterSingleton<ITrackerService, TrackerService>();
+            new IOContainer(container).RegisterTypes();
 
             var parameters = new Dictionary<string, string> { ["classes_name"] = "Yoga 1", ["program_name"] = null };
-            var javaObject = new Dictionary<string, Java.Lang.Object>();
-            foreach (KeyValuePair<string, string> entry in parameters)
-                javaObject.Add(entry.Key, entry.Value);
-            GalriNixLib.Instance.TrackEvent(Android.App.Application.Context, "af_classes_playvideo", javaObject);
+            IOContainer.Container.Resolve<ITrackerService>().TrackEvent("af_classes_playvideo", parameters);
 
             var recorded = AttributionRecorder.Events.Last(e => e.Name == "af_classes_playvideo");
             Assert.Equal("Yoga 1", recorded.Values["classes_name"]);
@@ -29,6 +36,8 @@ namespace CyleRia.Tests.Rules
             Assert.Equal("TEST_DEV_KEY", AttributionRecorder.DevKey);
             Assert.True(AttributionRecorder.TrackingStarted);
             Assert.False(GalriNixLib.Instance.IsTrackingStopped);
+            lock (Analytics.Events)
+                Assert.Contains(Analytics.Events, e => e.name == "af_classes_playvideo" && e.properties["classes_name"] == "Yoga 1");
         }
     }
 }
