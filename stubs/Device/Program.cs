@@ -115,6 +115,10 @@ namespace CyleRia.Stubs.Device
                 case "wait":
                     if (words.Count < 2) return "usage: wait \"TEXT\" [SECONDS]";
                     return Wait(words[1], words.Count > 2 ? double.Parse(words[2]) : 10);
+                case "time":
+                    if (words.Count < 2 || !double.TryParse(words[1], out var passing)) return "usage: time SECONDS";
+                    UiLooper.Advance((long)(passing * 1000));
+                    break;
                 case "network":
                     bool off = words.ElementAtOrDefault(1) == "off";
                     if (!off && words.ElementAtOrDefault(1) != "on") return "usage: network off|on";
@@ -207,12 +211,20 @@ namespace CyleRia.Stubs.Device
             while (true)
             {
                 screen = ScreenDump.Render();
-                if (screen.Contains(text)) { Console.Write(screen); return null; }
+                if (screen.Contains(text) && Reachable(text)) { Console.Write(screen); return null; }
                 if (DateTime.UtcNow > end) break;
                 Thread.Sleep(100);
             }
             Console.Write(screen);
             return $"timed out after {seconds}s waiting for \"{text}\"";
+        }
+
+        // Text under an open dialog (e.g. the loading cover) shows through but cannot be reached until the dialog closes.
+        static bool Reachable(string text)
+        {
+            bool reachable = false;
+            UiLooper.Invoke(() => reachable = !(ScreenDump.TopWindow?.Owner is Dialog) || ScreenDump.FindByText(text).Count > 0 || UserDialogsText().Contains(text));
+            return reachable;
         }
 
         static string UserDialogsText()
