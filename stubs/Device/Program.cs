@@ -211,20 +211,12 @@ namespace CyleRia.Stubs.Device
             while (true)
             {
                 screen = ScreenDump.Render();
-                if (screen.Contains(text) && Reachable(text)) { Console.Write(screen); return null; }
+                if (screen.Contains(text)) { Console.Write(screen); return null; }
                 if (DateTime.UtcNow > end) break;
                 Thread.Sleep(100);
             }
             Console.Write(screen);
             return $"timed out after {seconds}s waiting for \"{text}\"";
-        }
-
-        // Text under an open dialog (e.g. the loading cover) shows through but cannot be reached until the dialog closes.
-        static bool Reachable(string text)
-        {
-            bool reachable = false;
-            UiLooper.Invoke(() => reachable = !(ScreenDump.TopWindow?.Owner is Dialog) || ScreenDump.FindByText(text).Count > 0 || UserDialogsText().Contains(text));
-            return reachable;
         }
 
         static string UserDialogsText()

@@ -63,6 +63,7 @@ namespace CyleRia.Tests.Jobs
 
             device.Send("click \"ALL CLASSES\"");
             var screen = device.WaitFor("Search by keyword");
+            for (var i = 0; i < 50 && screen.Contains("== dialog =="); i++) { System.Threading.Thread.Sleep(200); screen = device.Screen(); }
             Assert.Contains("\"ALL CLASSES\" color=@drawable/yoga_fire_tv_selected_menu_text", screen);
             Assert.Contains("\"HOME\" color=@drawable/yoga_fire_tv_menu_text", screen);
             device.Send("click \"ALL CLASSES\"");
