@@ -181,6 +181,7 @@ namespace CyleRia.FireTV.ViewModels
                                 return;
                         }
 
+                        AllClasses.BaseFilterFragmentViewModel.FilterChanged -= OnFilter_Changed;
                         AllClasses.BaseFilterFragmentViewModel.FilterChanged += OnFilter_Changed;
                         var filterParameters = GenerateFilterParameters();
                         await _navigationService.Navigate(destinationViewModel, filterParameters);

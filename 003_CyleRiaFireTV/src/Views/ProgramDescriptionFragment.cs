@@ -29,7 +29,7 @@ namespace CyleRia.FireTV.Views
             View.RequestFocus();
 
             ConstraintLayout classesListContainer = ((View.Parent as View).Parent as ViewGroup).FindViewById<ConstraintLayout>(Resource.Id.classesListContainer);
-            classesListContainer.DescendantFocusability = DescendantFocusability.AfterDescendants;
+            classesListContainer.DescendantFocusability = DescendantFocusability.BlockDescendants;
 
         }
 
@@ -38,7 +38,7 @@ namespace CyleRia.FireTV.Views
             base.OnPause();
 
             ConstraintLayout classesListContainer = ((View.Parent as View).Parent as ViewGroup).FindViewById<ConstraintLayout>(Resource.Id.classesListContainer);
-            classesListContainer.DescendantFocusability = DescendantFocusability.BlockDescendants;
+            classesListContainer.DescendantFocusability = DescendantFocusability.AfterDescendants;
             classesListContainer.RequestFocus();
 
         }

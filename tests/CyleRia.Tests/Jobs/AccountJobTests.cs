@@ -121,6 +121,7 @@ namespace CyleRia.Tests.Jobs
             var screen = s.WaitFor("Deactivate");
             Assert.Matches("textViewHeaderAbout \"[^\"]*FireTV", screen);
             Assert.Matches("textViewAboutGrid \"[^\"]*Version \\d", screen);
+            Assert.DoesNotContain("Subscription details", screen);
 
             s.Send("click deactivateButton");
             screen = s.WaitFor("ACTIVATE NOW");

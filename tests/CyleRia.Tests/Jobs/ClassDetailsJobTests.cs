@@ -44,6 +44,7 @@ namespace CyleRia.Tests.Jobs
                 "#classLevelText \"Beginner\"", "#classIntensityText \"Ahhhhhh\"", "#classRatingImage image=@drawable/ic_star_5",
                 "\"A 35-minute meditation class with Anna Lind.\"", "#horizontalClassesList items=3", "\"Evening Vinyasa Flow Stretch\"" })
                 Assert.Contains(text, screen);
+            Assert.Matches("#popularClassImage image=https://\\S+/thumb.jpg", screen);
         }
 
         [Fact]

@@ -139,6 +139,8 @@ namespace CyleRia.Tests.Jobs
             using var s = StartOnHome(new DeviceSession());
             OpenAllClasses(s);
             s.Send("click \"Level\"");
+            s.Send("back");                                                    // closed without a change: no event
+            s.Send("click \"Level\"");
             s.Send("click \"Beginner\"");
             s.Send("back");
             Until(s, "#FilterOptionItemTextView \"Beginner\"");
@@ -151,6 +153,7 @@ namespace CyleRia.Tests.Jobs
             s.Send("type classes_keyword_search_text \"\"");
             s.Send("focus sortMostPopularButton");
             Until(s, "#totalClassesText \"50\"");
+            Assert.Single(Regex.Matches(s.Log, "trackEvent fg_classes_filter"));
         }
 
         [Fact]

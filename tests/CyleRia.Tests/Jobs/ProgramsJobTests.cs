@@ -56,6 +56,7 @@ namespace CyleRia.Tests.Jobs
             Assert.Contains("#programDescriptionFullText \"Yoga 101: a guided program", device.Screen());
             device.Send("key BACK");
             Assert.DoesNotContain("#programDescriptionFullText", device.Screen());
+            device.Send("focus goToClassesButton");
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace CyleRia.Tests.Jobs
                 Assert.Contains(item, screen);
             Assert.Contains("\"Top Rated\"", screen);
             Assert.Contains("\"Morning Meditation Flow\"", screen);
-            Assert.Contains("image=https://media-storage.stretchstudio.example/media/Protected/classes/1049/image.jpg", screen);
+            Assert.Contains("image=https://media-storage.stretchstudio.example/media/Protected/classes/1049/thumb.jpg", screen);
             Assert.Single(device.ServerState()["Devices"]);
         }
     }
