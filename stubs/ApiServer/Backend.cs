@@ -78,7 +78,6 @@ namespace CyleRia.Stubs.ApiServer
                 user.Created = DateTime.UtcNow.AddDays(-(double)u["RegisteredDaysAgo"]);
                 user.TrialEnd = user.Created.AddDays(_registrationDays);
                 _users.Add(user.Username, user);
-                if (u["Subscription"] is JObject s) Subscribe(user, s, user.Created);
             }
         }
 
@@ -200,7 +199,10 @@ namespace CyleRia.Stubs.ApiServer
                 var c = Auth(q);
                 if (string.IsNullOrWhiteSpace(q.B("StoreSubscriptionId")) || string.IsNullOrWhiteSpace(q.B("StoreSubscriptionToken")))
                     throw new Fail(400, "StoreSubscriptionId and StoreSubscriptionToken are required");
-                Subscribe(c.Owner, (JObject)q.Body, DateTime.UtcNow);
+                // Only a store subscription among the backend's own offers is recorded.
+                var offer = _seed["SubscriptionOffers"].FirstOrDefault(o => (string)o["StoreSubscriptionId"] == q.B("StoreSubscriptionId"))
+                    ?? throw new Fail(400, "Unknown StoreSubscriptionId");
+                Subscribe(c.Owner, (JObject)q.Body, offer);
                 _subscriptions.Add(new { c.Device.DeviceId, c.Device.User, Subscription = c.Owner.Subscription });
                 return Results.Ok();
             });
@@ -365,19 +367,17 @@ namespace CyleRia.Stubs.ApiServer
             return c.Device.TrialEnd > now ? ("DeviceRegisteredTrial", (c.Device.TrialEnd - now).TotalDays) : ("DeviceRegisteredTrialExpired", 0);
         }
 
-        void Subscribe(Owner owner, JObject posted, DateTime start)
+        void Subscribe(Owner owner, JObject posted, JToken offer)
         {
-            var id = (string)posted.GetValue("StoreSubscriptionId", StringComparison.OrdinalIgnoreCase);
-            var offer = _seed["SubscriptionOffers"].FirstOrDefault(o => (string)o["StoreSubscriptionId"] == id);
+            var id = (string)offer["StoreSubscriptionId"];
             var yearly = id.ToLowerInvariant().Contains("yearly");
-            var next = yearly ? start.AddYears(1) : start.AddMonths(1);
-            while (next < DateTime.UtcNow) next = yearly ? next.AddYears(1) : next.AddMonths(1);
+            var next = yearly ? DateTime.UtcNow.AddYears(1) : DateTime.UtcNow.AddMonths(1);
             owner.Subscription = JObject.FromObject(new
             {
                 StoreSubscriptionPayType = (string)posted.GetValue("StoreSubscriptionPayType", StringComparison.OrdinalIgnoreCase),
                 StoreSubscriptionId = id,
                 StoreSubscriptionToken = (string)posted.GetValue("StoreSubscriptionToken", StringComparison.OrdinalIgnoreCase),
-                SubscriptionName = (string)offer?["DisplayTitle"] ?? id,
+                SubscriptionName = (string)offer["DisplayTitle"],
                 SubscriptionPayType = yearly ? "Yearly" : "Monthly",
                 PayOptionName = yearly ? "Yearly" : "Monthly",
                 SubscriptionStatus = "Active",
@@ -385,7 +385,7 @@ namespace CyleRia.Stubs.ApiServer
                 ToBeCancelled = false,
                 NextSubcriptionPaymentDueDate = next,
                 SystemSubscriptionId = _nextSubscriptionId++,
-                InitialCost = offer == null ? 0m : (bool)offer["UsesIntroductory"] && offer["IntroductoryPrice"]?.Type == JTokenType.Float ? (decimal)offer["IntroductoryPrice"] : (decimal)offer["Price"]
+                InitialCost = (bool)offer["UsesIntroductory"] && offer["IntroductoryPrice"]?.Type == JTokenType.Float ? (decimal)offer["IntroductoryPrice"] : (decimal)offer["Price"]
             });
         }
 

@@ -103,12 +103,12 @@ namespace CyleRia.Tests.Jobs
             var code = Regex.Match(screen, "activationCodeText \"(\\w+)\"").Groups[1].Value;
             Assert.Contains(code, first.ServerState()["ActivationCodes"].ToString());
             Assert.StartsWith("Device activated",
-                first.Post("activate", new Dictionary<string, string> { ["code"] = code, ["username"] = "member", ["password"] = "Stretch123" }));
+                first.Post("activate", new Dictionary<string, string> { ["code"] = code, ["username"] = "pastuser", ["password"] = "Stretch123" }));
             first.Quit();
 
             using var second = new DeviceSession(first.DataDir, first.ApiUrl);
             second.WaitFor("MY FAVORITES");
-            Assert.Equal("member", LinkedUser(second));
+            Assert.Equal("pastuser", LinkedUser(second));
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Threading;
 using Xunit;
@@ -29,16 +30,22 @@ namespace CyleRia.Tests.Jobs
             Assert.Empty(device.ServerState()["Subscriptions"]);
         }
 
-        // The one paid purchase: the device runs from the test assembly's entry point, which sets the store to paid.
-        [Fact]
-        public void JoinNowWithAPaidPurchasePostsTheSubscription()
+        // A paid purchase of the monthly offer: the device runs from the test assembly's entry point, which sets the store
+        // to paid; Home comes back without JOIN NOW.
+        static void BuyMonthly(DeviceSession device)
         {
-            using var device = new DeviceSession(paidStore: true);
             OpenJoinNow(device);
             device.Send("click \"Monthly\"");
             var screen = device.Screen();
             for (var i = 0; i < 60 && screen.Contains("JOIN NOW"); i++) { Thread.Sleep(500); screen = device.Screen(); }
             Assert.DoesNotContain("JOIN NOW", device.WaitFor("CLASSES BY TIME"));
+        }
+
+        [Fact]
+        public void JoinNowWithAPaidPurchasePostsTheSubscription()
+        {
+            using var device = new DeviceSession(paidStore: true);
+            BuyMonthly(device);
             var posted = device.ServerState()["Subscriptions"].Single();
             Assert.Equal("yogafan", (string)posted["User"]);
             Assert.Equal("com.fenvanex.app.monthly", (string)posted["Subscription"]["StoreSubscriptionId"]);
@@ -47,15 +54,19 @@ namespace CyleRia.Tests.Jobs
         }
 
         [Fact]
-        public void SubscriptionDetailsShowForASubscribedUser()
+        public void SubscriptionDetailsShowWhatTheBackendWorkedOutForThePurchase()
         {
-            using var device = new DeviceSession();
-            ProgramsJobTests.LogIn(device, "member");
+            using var device = new DeviceSession(paidStore: true);
+            BuyMonthly(device);
             device.Send("click \"ABOUT\"");
             device.WaitFor("Subscription details");
             device.Send("click \"Subscription details\"");
             var screen = device.WaitFor("Your subscription is active");
+            var due = (DateTime)device.ServerState()["Subscriptions"].Single()["Subscription"]["NextSubcriptionPaymentDueDate"];
+            Assert.Contains("#subscriptionNameText \"Monthly\"", screen);
+            Assert.Contains("#subscriptionPayOptionText \"Monthly\"", screen);
             Assert.Contains("#subscriptionStatusText \"Active\"", screen);
+            Assert.Contains($"#subscriptionNextPaymentText \"{due.ToLocalTime()}", screen);
             Assert.Contains("#subscriptionMessageText \"Your subscription was purchased through the website", screen);
         }
     }
