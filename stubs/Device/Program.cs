@@ -1,6 +1,6 @@
 // Stands in for the Android device's host side: starts the backend stand-in (or uses --api URL), creates the app's
 // [Application] class and starts its MainLauncher activity as Android would, then reads remote-control commands from
-// stdin (one per line) and answers on stdout (CONTRACTS §9: "<<< ok", "<<< error: ...", "<<< ready"); logs go to stderr.
+// stdin (one per line) and answers on stdout ("<<< ok", "<<< error: ...", "<<< ready"); logs go to stderr.
 using System;
 using System.Collections.Generic;
 using System.IO;

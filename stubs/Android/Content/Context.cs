@@ -18,7 +18,7 @@ namespace Android.Content
         protected Context() { }
         protected Context(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        // The device's data folder (CONTRACTS §1).
+        // The device's data folder.
         public static string DeviceDataDir
         {
             get
@@ -47,7 +47,7 @@ namespace Android.Content
             _ => null
         };
 
-        // Starts the activity the intent names (CONTRACTS §6); the launch runs on the main looper, as Android's does.
+        // Starts the activity the intent names; the launch runs on the main looper, as Android's does.
         public virtual void StartActivity(Intent intent) => ActivityTracker.Launch(intent, this);
         public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
     }

@@ -1,5 +1,5 @@
 // Stands in for Android.Content.Res (Resources, ColorStateList): resolves the app's generated Resource class
-// (CONTRACTS §5) and the values XML (strings, colours) embedded beside its layouts.
+// and the values XML (strings, colours) embedded beside its layouts.
 using System;
 using System.Collections.Generic;
 using System.IO;

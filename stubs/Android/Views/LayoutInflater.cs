@@ -1,6 +1,6 @@
 // Stands in for Android.Views.LayoutInflater: reads the app's layout XML (embedded as "layout/<name>.xml" in the
 // assembly of Resources.ResourceClass), creates each element's view (Android short names, AndroidX/Leanback/Material
-// names, the app's own controls by class name), applies the common attributes and raises ViewInflated (CONTRACTS §5).
+// names, the app's own controls by class name), applies the common attributes and raises ViewInflated.
 using System;
 using System.Collections.Generic;
 using System.Linq;
