@@ -29,10 +29,15 @@ namespace CyleRia.Stubs.Device
     {
         static readonly Looper UiLooper = Looper.MainLooper;
         static TcpRelay relay;
+        static TextWriter stdout;
 
         public static int Main(string[] args)
         {
             Console.OutputEncoding = new UTF8Encoding(false);
+            // Standard output carries the screens and answers alone: whatever else writes to Console.Out (the app's
+            // console log) goes to standard error, as Android sends an app's console output to the log.
+            stdout = Console.Out;
+            Console.SetOut(Console.Error);
             string data = null, api = null;
             for (int i = 0; i + 1 < args.Length; i++)
             {
@@ -52,18 +57,18 @@ namespace CyleRia.Stubs.Device
             StartApp(baseUrl);
             UiLooper.WaitIdle(30000, 200);
             WaitWhileCovered(30000);
-            Console.WriteLine("<<< ready");
+            stdout.WriteLine("<<< ready");
 
             string line;
             while ((line = Console.ReadLine()) != null)
             {
                 line = line.Trim();
                 if (line.Length == 0) continue;
-                if (line == "quit") { Console.WriteLine("<<< ok"); break; }
+                if (line == "quit") { stdout.WriteLine("<<< ok"); break; }
                 string error;
                 try { error = Execute(line); }
                 catch (Exception e) { error = (e is AggregateException a ? a.InnerException : e).Message; Log.E("Device", e.ToString()); }
-                Console.WriteLine(error == null ? "<<< ok" : "<<< error: " + error);
+                stdout.WriteLine(error == null ? "<<< ok" : "<<< error: " + error);
             }
             return 0;
         }
@@ -110,7 +115,7 @@ namespace CyleRia.Stubs.Device
             switch (cmd)
             {
                 case "screen":
-                    Console.Write(ScreenDump.Render());
+                    stdout.Write(ScreenDump.Render());
                     return null;
                 case "wait":
                     if (words.Count < 2) return "usage: wait \"TEXT\" [SECONDS]";
@@ -211,11 +216,11 @@ namespace CyleRia.Stubs.Device
             while (true)
             {
                 screen = ScreenDump.Render();
-                if (screen.Contains(text)) { Console.Write(screen); return null; }
+                if (screen.Contains(text)) { stdout.Write(screen); return null; }
                 if (DateTime.UtcNow > end) break;
                 Thread.Sleep(100);
             }
-            Console.Write(screen);
+            stdout.Write(screen);
             return $"timed out after {seconds}s waiting for \"{text}\"";
         }
 
