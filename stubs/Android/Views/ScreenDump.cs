@@ -109,12 +109,20 @@ namespace Android.Views
         public static List<View> FindById(string idName)
             => Visible(TopWindow).Where(v => IdName(v) == idName).ToList();
 
-        // Visible views whose text is exactly this (else that contain it).
+        // Visible views whose text is exactly this (else that contain it); the one the user reaches from the focus comes
+        // first (sharing the deepest ancestor with the focused view: the page the user is on), then layout order.
         public static List<View> FindByText(string text)
         {
             var all = Visible(TopWindow).OfType<TextView>().ToList();
             var exact = all.Where(t => t.Text == text).Cast<View>().ToList();
-            return exact.Count > 0 ? exact : all.Where(t => t.Text?.Contains(text) == true).Cast<View>().ToList();
+            var found = exact.Count > 0 ? exact : all.Where(t => t.Text?.Contains(text) == true).Cast<View>().ToList();
+            var focusPath = Ancestry(TopWindow?.FindFocus()).ToList();
+            return found.OrderByDescending(v => Ancestry(v).Count(focusPath.Contains)).ToList();
+        }
+
+        static IEnumerable<View> Ancestry(View v)
+        {
+            for (; v != null; v = v.Parent as View) yield return v;
         }
 
         static IEnumerable<View> Visible(View v)
