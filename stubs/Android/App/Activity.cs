@@ -45,7 +45,7 @@ namespace Android.App
         public static Context Context => current;
         public static string PackageNameValue
         {
-            get => packageName ?? Android.Content.Res.Resources.ResourceClass?.Namespace?.ToLowerInvariant() ?? "app";
+            get => packageName ?? PackageManager.ManifestPackage ?? "app";
             set => packageName = value;
         }
 

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Linq;
 using Android.App;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -115,12 +116,27 @@ namespace Android.Content.PM
         public long LongVersionCode { get; set; }
     }
 
-    // The package manager of a Fire TV device with the app installed.
+    // The package manager of a Fire TV device with the app installed: package, versionCode and versionName are those
+    // that the app's AndroidManifest.xml (embedded in the app assembly) declares.
     public partial class PackageManager : Java.Lang.Object
     {
         internal static readonly PackageManager Instance = new PackageManager();
-        public static string VersionName { get; set; } = "1.0";
-        public static long VersionCode { get; set; } = 1;
+        static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
+        static XElement manifest;
+
+        static XElement Manifest
+        {
+            get
+            {
+                if (manifest != null) return manifest;
+                using var stream = Resources.OpenXml("AndroidManifest.xml");
+                return manifest = stream == null ? null : XDocument.Load(stream).Root;
+            }
+        }
+
+        internal static string ManifestPackage => (string)Manifest?.Attribute("package");
+        public static string VersionName => (string)Manifest?.Attribute(AndroidNs + "versionName");
+        public static long VersionCode => (long?)Manifest?.Attribute(AndroidNs + "versionCode") ?? 0;
 
         // What this device reports as present: a Fire TV (leanback, no touch screen).
         public static readonly HashSet<string> Features = new HashSet<string>

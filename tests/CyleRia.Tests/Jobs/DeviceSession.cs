@@ -20,7 +20,7 @@ namespace CyleRia.Tests.Jobs
     // device with remote-control commands, as a user with a remote would.
     public sealed class DeviceSession : IDisposable
     {
-        static readonly string Root = FindRoot();
+        internal static readonly string Root = FindRoot();
         static readonly string Configuration = AppContext.BaseDirectory.Contains($"{Path.DirectorySeparatorChar}Release{Path.DirectorySeparatorChar}") ? "Release" : "Debug";
 
         readonly Process _server;
