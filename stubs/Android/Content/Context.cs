@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Linq;
 using Android.App;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -18,7 +19,7 @@ namespace Android.Content
         protected Context() { }
         protected Context(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        // The device's data folder (CONTRACTS §1).
+        // The device's data folder.
         public static string DeviceDataDir
         {
             get
@@ -47,7 +48,7 @@ namespace Android.Content
             _ => null
         };
 
-        // Starts the activity the intent names (CONTRACTS §6); the launch runs on the main looper, as Android's does.
+        // Starts the activity the intent names; the launch runs on the main looper, as Android's does.
         public virtual void StartActivity(Intent intent) => ActivityTracker.Launch(intent, this);
         public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
     }
@@ -115,12 +116,27 @@ namespace Android.Content.PM
         public long LongVersionCode { get; set; }
     }
 
-    // The package manager of a Fire TV device with the app installed.
+    // The package manager of a Fire TV device with the app installed: package, versionCode and versionName are those
+    // that the app's AndroidManifest.xml (embedded in the app assembly) declares.
     public partial class PackageManager : Java.Lang.Object
     {
         internal static readonly PackageManager Instance = new PackageManager();
-        public static string VersionName { get; set; } = "1.0";
-        public static long VersionCode { get; set; } = 1;
+        static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
+        static XElement manifest;
+
+        static XElement Manifest
+        {
+            get
+            {
+                if (manifest != null) return manifest;
+                using var stream = Resources.OpenXml("AndroidManifest.xml");
+                return manifest = stream == null ? null : XDocument.Load(stream).Root;
+            }
+        }
+
+        internal static string ManifestPackage => (string)Manifest?.Attribute("package");
+        public static string VersionName => (string)Manifest?.Attribute(AndroidNs + "versionName");
+        public static long VersionCode => (long?)Manifest?.Attribute(AndroidNs + "versionCode") ?? 0;
 
         // What this device reports as present: a Fire TV (leanback, no touch screen).
         public static readonly HashSet<string> Features = new HashSet<string>
