@@ -12,6 +12,8 @@ namespace CyleRia.Core.Extensions
         {
             var type = enumVal.GetType();
             var memInfo = type.GetMember(enumVal.ToString());
+            if (memInfo.Length == 0)
+                return default(T);
             var attributes = memInfo[0].GetCustomAttributes(typeof(T), false);
             return (attributes.Length == 0) ? default(T) : (T)attributes[0];
         }

@@ -35,14 +35,15 @@ namespace CyleRia.Core.Helpers
          { "oauth_version", "1.0"}
              };
 
+            var signatureParams = new SortedDictionary<string, string>(oauthParams);
             if (!string.IsNullOrEmpty(req.RequestUri.Query))
             {
                 var queryParams = ParseParams(req.RequestUri.Query.TrimStart('?'));
                 foreach (var kvp in queryParams)
-                    oauthParams.Add(kvp.Key, kvp.Value);
+                    signatureParams.Add(kvp.Key, kvp.Value);
             }
             var basestringParam = "";
-            foreach (var kvp in oauthParams)
+            foreach (var kvp in signatureParams)
                 basestringParam += kvp.Key + "=" + kvp.Value + "&";
 
             var basestring = req.Method + "&" + WebUtility.UrlEncode(req.RequestUri.OriginalString.Split('?')[0]) + "&" + WebUtility.UrlEncode(basestringParam.Substring(0, basestringParam.LastIndexOf('&')));

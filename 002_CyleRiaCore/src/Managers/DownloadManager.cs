@@ -408,6 +408,7 @@ namespace CyleRia.Core.Managers
                     }
 
                     _lastProgressUiReported = null;
+                    _lastReadBytesReported = 0;
                     if (DownloadQueue.Count > 0)
                     {
                         if (_isDownloading)

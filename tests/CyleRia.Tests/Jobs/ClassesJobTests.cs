@@ -85,6 +85,8 @@ namespace CyleRia.Tests.Jobs
             s.Send("click lengthBoundText#8");                                 // maximum 5 mins: refused
             Assert.Contains("Maximum length can't be lower than minimum", s.Screen());
             s.Send("click lengthBoundText#12");                                // maximum 30 mins
+            s.Send("click lengthBoundText#12");                                // no maximum: the minimum stays
+            s.Send("click lengthBoundText#12");                                // maximum 30 mins again
             s.Send("back");
             var screen = Until(s, "#totalClassesText \"22\"");
             Assert.Contains("from 10 min — till 30 min", screen);

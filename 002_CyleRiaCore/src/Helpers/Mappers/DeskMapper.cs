@@ -7,7 +7,6 @@ namespace CyleRia.Core.Helpers.Mappers
     {
         public static object ContactMessageModelToApiModel(this ContactMessageModel model)
         {
-            var email = "support@helpdesk.example";
             var desk = new
             {
                 type = "email",
@@ -20,10 +19,10 @@ namespace CyleRia.Core.Helpers.Mappers
                 contact = new
                 {
                     direction = "in",
-                    first_name = email,
-                    last_name = model.Email,
-                    email = email,
-                    phone = email,
+                    first_name = model.Name,
+                    last_name = string.Empty,
+                    email = model.Email,
+                    phone = string.Empty,
                     subject = model.Subject,
                     body = model.Message
                 }

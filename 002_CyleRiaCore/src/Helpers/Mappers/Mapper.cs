@@ -198,7 +198,7 @@ namespace CyleRia.Core.Helpers.Mappers
                 MainCategory = classModel.MainCategory,
                 MediaType = (int)classModel.MediaType,
                 StreamUrl = classModel.StreamUrl,
-                DownloadUrl = new Uri(classModel.DownloadUrl).AbsoluteUri,//AbsoluteUri to avoid IPV6 address generation
+                DownloadUrl = string.IsNullOrEmpty(classModel.DownloadUrl) ? classModel.DownloadUrl : new Uri(classModel.DownloadUrl).AbsoluteUri,//AbsoluteUri to avoid IPV6 address generation
                 PreviewStreamURL = classModel.PreviewStreamURL,
                 Props = classModel.Props,
                 ShareUrl = classModel.ShareUrl,

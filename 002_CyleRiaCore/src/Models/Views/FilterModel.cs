@@ -109,7 +109,7 @@ namespace CyleRia.Core.Models.Views
             }
             set {
                 SetProperty(ref _maxLength, value);
-                if (!_ignoreLengthValidation && _maxLength < _minLength)
+                if (!_ignoreLengthValidation && _maxLength != -1 && _maxLength < _minLength)
                 {
                     _ignoreLengthValidation = true;
                     MinLength = -1;
