@@ -9,6 +9,7 @@
  */
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
@@ -134,11 +135,12 @@ namespace CyleRia.Core.Extensions
                             return false;
                         }
 
-                        // Both the free space and the media size are taken for the location
-                        // opposite the current setting, and the migration stops when the space
-                        // figure is the smaller.
+                        // The free space is taken on the external storage the files go to and the
+                        // media size from the old external folder they come from; the migration
+                        // stops when the space figure is the smaller.
                         long availableSpace = externalStorageService.GetAvailableSpace(Settings.StoreDateOnCd == false);
-                        long neededSpace = FileExtension.AllMediaFileSize(Settings.StoreDateOnCd == false);
+                        string oldDirectory = externalStorageService.GetExternalDirectoryOld();
+                        long neededSpace = oldDirectory != null && Directory.Exists(Path.Combine(oldDirectory, MediaFolder)) ? new DirectoryInfo(Path.Combine(oldDirectory, MediaFolder)).GetFiles().Sum(f => f.Length) : 0;
                         if (availableSpace < neededSpace)
                         {
                             LogHelper.Error(new Exception("Not enough storage: available " + availableSpace.ToMemoryString() + ", needed: " +
@@ -311,7 +313,7 @@ namespace CyleRia.Core.Extensions
             {
                 int separator = file.Uri.AbsoluteUri.LastIndexOf('/');
                 int extensionSeparator = file.Uri.AbsoluteUri.LastIndexOf('.');
-                if (separator != -1 && extensionSeparator != -1)
+                if (separator != -1 && extensionSeparator > separator)
                 {
                     // The length is the gap between the last slash and the last dot minus one,
                     // which leaves out both separators.
@@ -326,8 +328,8 @@ namespace CyleRia.Core.Extensions
 
         /// <summary>
         /// Streams the URI's content into the path from FullPathForFile. Errors inside the try are
-        /// logged and not rethrown, so callers check IsFileExist to learn whether anything was
-        /// saved.
+        /// logged and not rethrown, and a partly written file is deleted, so callers check
+        /// IsFileExist to learn whether the file was saved.
         /// </summary>
         public static async Task DownloadAndSaveFile(this FileModel file)
         {
@@ -356,6 +358,7 @@ namespace CyleRia.Core.Extensions
             catch (Exception e)
             {
                 LogHelper.Error(e, $"uri: {file.Uri}, name: {file.Name}", "DownloadAndSaveFile");
+                file.DeleteFile();
             }
 
         }

@@ -60,6 +60,8 @@ namespace CyleRia.Core.Helpers
         public static string PrivacyPolicyWebSite = "https://www.stretchstudio.example/Footer/TermsofUse.aspx";
         public static string YogaShareApp = "https://join.stretchstudio.example/app/";
         public static string BaseZendeskUrl = "https://support.stretchstudio.example";
+        // The support desk's "user/token:key" credentials are not built in; the environment the app runs in supplies them.
+        public static string ZendeskCredentials = System.Environment.GetEnvironmentVariable("ZENDESK_CREDENTIALS") ?? string.Empty;
         public static string SuportUrl = "http://app.stretchstudio.example";
         public static string ManageAndroidSubscriptionUrl = "https://play.google.com/store/account/subscriptions";
         public static string ManageIOsSubscriptionUrl = "itms-apps://apps.apple.com/account/subscriptions";
@@ -189,7 +191,7 @@ namespace CyleRia.Core.Helpers
             public static string FG_INITIATE_SIGNUP = "fg_initiate_signup";
             public static string FG_COMPLETE_SIGNUP = "fg_complete_signup";
             public static string FG_USERNAME_SIGNIN = "fg_username_signin";
-            public static string FG_TRAIL_FIFTEENDAY = "g_trail_fifteenday";
+            public static string FG_TRAIL_FIFTEENDAY = "fg_trail_fifteenday";
             public static string FG_VIEW_DASHBOARD = "fg_view_dashboard";
             public static string FG_PREMIUM_INITIATE = "fg_premium_initiate";
             public static string FG_PREMIUM_COMPLETE = "fg_premium_complete";

@@ -98,10 +98,11 @@ namespace CyleRia.Core.Managers
             await Task.Run(async () => 
             {
                 filterApi = await _apiService.Request(() => _refitService.GetFilters(), RefreshToken);
-                if(IncludeTeachersImage)
+                if(IncludeTeachersImage && filterApi != null)
                 {
                     FilterSetApiModel Filters2 = await _apiService.Request(() => _refitService.GetFilters2());
-                    filterApi.Teachers = Filters2.Teachers.Join(filterApi.Teachers, teacher2 => teacher2.ID, teacher => teacher.ID, (teacher2, teacher) => new FilterItemApiModel { ID = teacher.ID, FilterItemName = teacher.FilterItemName, Description= teacher.Description, ImageUrl=teacher2.ImageUrl}).ToList();
+                    if (Filters2 != null)
+                        filterApi.Teachers = Filters2.Teachers.Join(filterApi.Teachers, teacher2 => teacher2.ID, teacher => teacher.ID, (teacher2, teacher) => new FilterItemApiModel { ID = teacher.ID, FilterItemName = teacher.FilterItemName, Description= teacher.Description, ImageUrl=teacher2.ImageUrl}).ToList();
                 }
                 filter = FilterMapper.FilterSetModelApiToFilterModel(filterApi);
 
@@ -539,7 +540,7 @@ namespace CyleRia.Core.Managers
         {
             if (forceRefresh || (Settings.TokenExpirationDate < DateTime.UtcNow.AddHours(1) || string.IsNullOrWhiteSpace(Settings.PrivateAccessToken)))
             {
-                if (string.IsNullOrWhiteSpace(Settings.Password))
+                if (string.IsNullOrWhiteSpace(Password))
                 {
                     var token = await Login();
                     if (string.IsNullOrEmpty(token))
@@ -561,7 +562,7 @@ namespace CyleRia.Core.Managers
 
         public async Task<bool> SendSupportMessage(ContactMessageModel contactMessageModel)
         {
-            var bytes = Encoding.ASCII.GetBytes("support@helpdesk.example/token:YOUR_ZENDESK_API_TOKEN");
+            var bytes = Encoding.ASCII.GetBytes(ConstantHelper.ZendeskCredentials);
             if (this._deskApiService == null)
             {
                 var deskHandler = new HttpClient() { BaseAddress = new Uri(ConstantHelper.BaseZendeskUrl), Timeout = TimeSpan.FromSeconds(ConstantHelper.RequestTimeout) };
@@ -583,13 +584,13 @@ namespace CyleRia.Core.Managers
                 var lastBytes = LogHelper.GetLastSessionLogBytes();
                 if (lastBytes != null)
                 {
-                    await _apiService.Request(() => _deskApiService.AdditionalAttachment(new ByteArrayPart(lastBytes, "LastSessionLoger.log"), "LastSessionLoger.log", response.upload.token));
+                    await _apiService.Request(() => _deskApiService.AdditionalAttachment(new ByteArrayPart(lastBytes, "LastSessionLoger.log"), "LastSessionLoger.log", response?.upload?.token));
                 }
                 //3.Send permanent loger
                 var permanentBytes = LogHelper.GetPermanentLogBytes();
                 if (permanentBytes != null)
                 {
-                    await _apiService.Request(() => _deskApiService.AdditionalAttachment(new ByteArrayPart(permanentBytes, "PermanentLogger.log"), "PermanentLogger.log", response.upload.token));
+                    await _apiService.Request(() => _deskApiService.AdditionalAttachment(new ByteArrayPart(permanentBytes, "PermanentLogger.log"), "PermanentLogger.log", response?.upload?.token));
                 }
             }
             //4.Send final ticket
@@ -792,6 +793,7 @@ namespace CyleRia.Core.Managers
             var response = await _apiService.Request(() => _refitService.Deactivate());
             if(response == "\"Success\"")
             {
+                _password = null;
                 return true;
             }
             else
@@ -869,10 +871,11 @@ namespace CyleRia.Core.Managers
             await Task.Run(async () =>
             {
                 filterApi = await _apiService.Request(() => _refitService.GetFilters(), RefreshToken);
-                if (IncludeTeachersImage)
+                if (IncludeTeachersImage && filterApi != null)
                 {
                     FilterSetApiModel Filters2 = await _apiService.Request(() => _refitService.GetFilters2());
-                    filterApi.Teachers = Filters2.Teachers.Join(filterApi.Teachers, teacher2 => teacher2.ID, teacher => teacher.ID, (teacher2, teacher) => new FilterItemApiModel { ID = teacher.ID, FilterItemName = teacher.FilterItemName, Description = teacher.Description, ImageUrl = teacher2.ImageUrl }).ToList();
+                    if (Filters2 != null)
+                        filterApi.Teachers = Filters2.Teachers.Join(filterApi.Teachers, teacher2 => teacher2.ID, teacher => teacher.ID, (teacher2, teacher) => new FilterItemApiModel { ID = teacher.ID, FilterItemName = teacher.FilterItemName, Description = teacher.Description, ImageUrl = teacher2.ImageUrl }).ToList();
                 }
                 filter = FilterMapper.FilterSetModelApiToFilterModel(filterApi);
 

@@ -34,7 +34,7 @@ namespace CyleRia.Tests.Rules
         }
 
         [Fact]
-        public void RequestBody_PutsEachKindsIdsInItsList_AndOnlySetBounds()
+        public void RequestBody_PutsEachKindsChosenIdsInItsList_AndOnlySetBounds()
         {
             var filter = new FilterModel
             {
@@ -51,6 +51,9 @@ namespace CyleRia.Tests.Rules
                 MaxLength = 30,
                 KeywordSearch = "hatha"
             };
+
+            filter.FilterCategories[0].FilterOptions.Add(new FilterOptionItemModel { Id = "7" });           // shown, not chosen
+            filter.FilterFocuseGroups[1].FilterOptions.Add(new FilterOptionItemModel { Id = "140" });
 
             var body = filter.FilterModelToClassFiltersApiModel(favoritesOnly: false);
 

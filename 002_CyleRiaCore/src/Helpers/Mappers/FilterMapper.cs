@@ -85,7 +85,7 @@ namespace CyleRia.Core.Helpers.Mappers
             {
                 filter.FilterCategories = new MvvmHelpers.ObservableRangeCollection<FilterItemModel>();
             }
-            foreach (var type in dbOptions.Select(i => i.Type).Distinct())
+            foreach (var type in dbOptions?.Select(i => i.Type).Distinct() ?? Enumerable.Empty<int>())
             {
                 var options = dbOptions.Where(i => i.Type == type);
                 if (type != (int)FilterType.Focus)
@@ -150,7 +150,7 @@ namespace CyleRia.Core.Helpers.Mappers
             {
                 filter.FilterCategories = new MvvmHelpers.ObservableRangeCollection<FilterItemModel>();
             }
-            foreach (var type in dbOptions.Select(i => i.Type).Distinct())
+            foreach (var type in dbOptions?.Select(i => i.Type).Distinct() ?? Enumerable.Empty<int>())
             {
                 var options = dbOptions.Where(i => i.Type == type);
                 if (type != (int)FilterType.Focus)
@@ -199,11 +199,11 @@ namespace CyleRia.Core.Helpers.Mappers
 
             if (filter != null)
             {
-                classFilters.Styles = filter.FilterCategories?.FirstOrDefault(c => c.Type == FilterType.Style)?.FilterOptions?.Select(o => o.Id).ToList();
-                classFilters.Teachers = filter.FilterCategories?.FirstOrDefault(c => c.Type == FilterType.Teacher)?.FilterOptions?.Select(o => o.Id).ToList();
-                classFilters.Levels = filter.FilterCategories?.FirstOrDefault(c => c.Type == FilterType.Level)?.FilterOptions?.Select(o => o.Id).ToList();
-                classFilters.Intensities = filter.FilterCategories?.FirstOrDefault(c => c.Type == FilterType.Intensity)?.FilterOptions?.Select(o => o.Id).ToList();
-                classFilters.Focuses = filter.FilterFocuseGroups?.SelectMany(g => g.FilterOptions)?.Select(o => o.Id).ToList();
+                classFilters.Styles = filter.FilterCategories?.FirstOrDefault(c => c.Type == FilterType.Style)?.FilterOptions?.Where(o => o.IsSelected).Select(o => o.Id).ToList();
+                classFilters.Teachers = filter.FilterCategories?.FirstOrDefault(c => c.Type == FilterType.Teacher)?.FilterOptions?.Where(o => o.IsSelected).Select(o => o.Id).ToList();
+                classFilters.Levels = filter.FilterCategories?.FirstOrDefault(c => c.Type == FilterType.Level)?.FilterOptions?.Where(o => o.IsSelected).Select(o => o.Id).ToList();
+                classFilters.Intensities = filter.FilterCategories?.FirstOrDefault(c => c.Type == FilterType.Intensity)?.FilterOptions?.Where(o => o.IsSelected).Select(o => o.Id).ToList();
+                classFilters.Focuses = filter.FilterFocuseGroups?.SelectMany(g => g.FilterOptions)?.Where(o => o.IsSelected).Select(o => o.Id).ToList();
 
                 if (filter.MaxLength > -1)
                 {
