@@ -52,16 +52,21 @@ namespace CyleRia.Core.Extensions
                 return;
             }
             _canExecute = false;
-            if (_task != null)
+            try
             {
-                await _task.Invoke(parameter);
+                if (_task != null)
+                {
+                    await _task.Invoke(parameter);
+                }
+                else if( _func != null)
+                {
+                    _func.Invoke();
+                }
             }
-            else if( _func != null)
+            finally
             {
-                _func.Invoke();
+                _canExecute = true;
             }
-
-            _canExecute = true;
         }
 
         /// <summary>

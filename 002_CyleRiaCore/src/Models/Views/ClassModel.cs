@@ -47,6 +47,7 @@ namespace CyleRia.Core.Models.Views
             {
                 SetProperty(ref _mediaType, value);
                 OnPropertyChanged(nameof(IsAudio));
+                OnPropertyChanged(nameof(Opacity));
             }
         }
 
