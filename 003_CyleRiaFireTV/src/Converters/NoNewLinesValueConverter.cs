@@ -12,7 +12,7 @@ namespace CyleRia.FireTV.Converters
     {
         protected override string Convert(string value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value.Replace("\n", "").Replace("\r", "");
+            return value?.Replace("\n", "").Replace("\r", "");
         }
     }
 }

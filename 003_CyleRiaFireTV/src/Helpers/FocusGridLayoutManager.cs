@@ -44,14 +44,14 @@ namespace CyleRia.FireTV.Helpers
 
         public override bool OnRequestChildFocus(RecyclerView parent, RecyclerView.State state, Android.Views.View child, Android.Views.View focused)
         {
-            // Scrolls the child into view, then retries RequestFocus until it succeeds; returning
-            // true tells RecyclerView the request was handled, so it does not apply its own
-            // scroll.
+            // Scrolls the child into view, then asks it for focus once (a child that refuses focus
+            // refuses it again); returning true tells RecyclerView the request was handled, so it
+            // does not apply its own scroll.
             int position = GetPosition(child);
             ScrollToPosition(position);
 
             bool focus = false;
-            for (; !focus;)
+            if (!focus)
             {
                 if (child.RequestFocus())
                 {

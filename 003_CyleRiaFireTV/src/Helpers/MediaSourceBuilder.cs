@@ -250,11 +250,11 @@ namespace CyleRia.FireTV.Helpers
 
         /// <summary>
         /// Example: a URI containing format=m3u8-aapl is reparsed with format=m3u8-aapl-v3 in its
-        /// place. URIs without that text come back unchanged.
+        /// place. URIs without that text, or already in the v3 format, come back unchanged.
         /// </summary>
         public static Uri CorrectHlsFormat(Uri uri)
         {
-            if (uri.ToString().Contains("format=m3u8-aapl"))
+            if (uri.ToString().Contains("format=m3u8-aapl") && !uri.ToString().Contains("format=m3u8-aapl-v3"))
             {
                 uri = Uri.Parse(uri.ToString().Replace("format=m3u8-aapl", "format=m3u8-aapl-v3"));
             }

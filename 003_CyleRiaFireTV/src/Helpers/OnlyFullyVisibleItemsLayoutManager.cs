@@ -1,6 +1,6 @@
 /*
- * A linear layout manager that, after each layout pass, removes the child view at the index given
- * by the last visible position whenever that item is only partly on screen.
+ * A linear layout manager that, after each layout pass, removes the child view of the last visible
+ * position whenever that item is only partly on screen.
  */
 using Android.Content;
 using MvvmCross.DroidX.RecyclerView;
@@ -20,7 +20,7 @@ namespace CyleRia.FireTV.Helpers
 
             if (!IsLastVisible())
             {
-                RemoveViewAt(FindLastVisibleItemPosition());
+                RemoveView(FindViewByPosition(FindLastVisibleItemPosition()));
             }
         }
 

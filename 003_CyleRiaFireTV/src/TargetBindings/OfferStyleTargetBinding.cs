@@ -128,7 +128,8 @@ namespace CyleRia.FireTV.TargetBindings
 				description.Append(mainPriceString);
 			}
 			description.Append("  ");
-			description.Append(mainString);
+			if (mainString != null)
+				description.Append(mainString);
 
 			priceText.SetText(description, TextView.BufferType.Spannable);
 

@@ -37,7 +37,7 @@ namespace CyleRia.FireTV.Views
             verticalGridView.WindowAlignmentOffsetPercent = 0;
             verticalGridView.WindowAlignmentOffset = 0;
             verticalGridView.ItemAlignmentOffsetPercent = 0;
-            verticalGridView.SetItemSpacing((int)FireTVConstants.Density * 10);
+            verticalGridView.SetItemSpacing((int)(FireTVConstants.Density * 10));
 
             ViewModel.PropertyChanged += (s, e) =>
             {

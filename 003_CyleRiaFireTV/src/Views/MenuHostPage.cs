@@ -30,7 +30,7 @@ namespace CyleRia.FireTV.Views
 
             MvxHorizontalGridView gridViewTabs = FindViewById<MvxHorizontalGridView>(Resource.Id.menuGrid);
             gridViewTabs.Adapter.ItemTemplateSelector = new MvxDefaultTemplateSelector(Resource.Layout.menupage_itemtab);
-            gridViewTabs.SetItemSpacing((int)FireTVConstants.Density * 30);
+            gridViewTabs.SetItemSpacing((int)(FireTVConstants.Density * 30));
         }
     }
 }

@@ -36,7 +36,7 @@ namespace CyleRia.FireTV.Views
             verticalGridView.WindowAlignmentOffsetPercent = 0;
             verticalGridView.WindowAlignmentOffset = 0;
             verticalGridView.ItemAlignmentOffsetPercent = 0;
-            verticalGridView.SetItemSpacing((int)FireTVConstants.Density * 8);
+            verticalGridView.SetItemSpacing((int)(FireTVConstants.Density * 8));
 
             ViewModel.PropertyChanged += (s, e) =>
             {

@@ -215,6 +215,7 @@ namespace AndroidX.RecyclerView.Widget
             public int GetPosition(View view) => recyclerView?.GetChildAdapterPosition(view) ?? -1;
             public virtual View FindViewByPosition(int position) => recyclerView?.FindViewHolderForAdapterPosition(position)?.ItemView;
             public void RemoveViewAt(int index) => recyclerView?.RemoveViewAt(index);
+            public void RemoveView(View child) => recyclerView?.RemoveView(child);
             public virtual bool CanScrollHorizontally() => false;
             public virtual bool CanScrollVertically() => false;
 

@@ -118,6 +118,9 @@ namespace CyleRia.FireTV.Helpers.Adapters
                 && !string.IsNullOrEmpty(classSource.ImageUrl))
             {
                 var asyncListener = new ImageLoadingListener((uri, view, image) => {
+                    // A holder rebound to another class before this image came keeps that class's artwork.
+                    if ((GetItem(holder.AdapterPosition) as ClassModel)?.ImageUrl != uri)
+                        return;
 
                     // Audio classes have their artwork drawn at alpha 127 of 255, about half
                     // opacity, which sets them apart from video classes.
@@ -134,6 +137,10 @@ namespace CyleRia.FireTV.Helpers.Adapters
                     
                 }, null, null, null);
                 ImageLoader.Instance.LoadImage(classSource.ImageUrl, _options, asyncListener);
+            }
+            else
+            {
+                classImageView?.SetImageDrawable(null);
             }
 
             // The icon's visibility is set in both cases so that a recycled holder does not keep

@@ -50,11 +50,11 @@ namespace CyleRia.FireTV.Helpers.Adapters
                 }
             }
             var audioIcon = holder.ItemView.FindViewById<ImageView>(Resource.Id.audioIcon);
-            if (audioIcon != null && classModel.IsAudio)
+            if (audioIcon != null && classModel?.IsAudio == true)
             {
                 audioIcon.Visibility = ViewStates.Visible;
             }
-            else if (audioIcon != null && !classModel.IsAudio)
+            else if (audioIcon != null && classModel?.IsAudio == false)
             {
                 audioIcon.Visibility = ViewStates.Gone;
             }

@@ -22,13 +22,13 @@ namespace CyleRia.FireTV.Views.AllClasses
             base.OnCreateView(inflater, container, savedInstanceState);
             var view = this.BindingInflate(Resource.Layout.fragment_focuses_filter, null);
             var categoriesList = view.FindViewById<MvxRecyclerView>(Resource.Id.focuses_list);
-            categoriesList.SetLayoutManager(new MvxGuardedGridLayoutManager(Activity, categoriesList?.ItemsSource?.Count() ?? 0) { Orientation = Android.Widget.LinearLayout.Vertical });
+            categoriesList.SetLayoutManager(new MvxGuardedGridLayoutManager(Activity, System.Math.Max(1, categoriesList?.ItemsSource?.Count() ?? 0)) { Orientation = Android.Widget.LinearLayout.Vertical });
 
             ViewModel.PropertyChanged += (s, e) =>
             {
                 if (e.PropertyName.Equals("Categories"))
                 {
-                    categoriesList.SetLayoutManager(new MvxGuardedGridLayoutManager(Activity, ViewModel?.Categories?.Count ?? 0) { Orientation = Android.Widget.LinearLayout.Vertical });
+                    categoriesList.SetLayoutManager(new MvxGuardedGridLayoutManager(Activity, System.Math.Max(1, ViewModel?.Categories?.Count ?? 0)) { Orientation = Android.Widget.LinearLayout.Vertical });
                 }
             };
 
