@@ -30,6 +30,7 @@ namespace CyleRia.Tests.Rules
         {
             readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
             public int Calls;
+            public readonly List<string> Requests = new List<string>();
 
             public ScriptedServer(Func<int, (int status, string body)> script)
             {
@@ -40,7 +41,9 @@ namespace CyleRia.Tests.Rules
                     {
                         using var client = await _listener.AcceptTcpClientAsync();
                         var stream = client.GetStream();
-                        await stream.ReadAsync(new byte[65536]);
+                        var request = new byte[65536];
+                        var read = await stream.ReadAsync(request);
+                        lock (Requests) Requests.Add(Encoding.UTF8.GetString(request, 0, read).Split('\r')[0]);
                         var (status, body) = script(Interlocked.Increment(ref Calls));
                         await stream.WriteAsync(Encoding.UTF8.GetBytes(status == 0 ? "broken\r\n\r\n" :
                                 $"HTTP/1.1 {status} Status{status}\r\nContent-Type: application/json\r\nContent-Length: {Encoding.UTF8.GetByteCount(body)}\r\nConnection: close\r\n\r\n{body}"));
@@ -66,13 +69,17 @@ namespace CyleRia.Tests.Rules
         public void Dispose() => _server?.Dispose();
 
         // The client DataManager builds for the app, pointed at a scripted server.
-        IRefitService Client(Func<int, (int, string)> script)
+        IRefitService Client(Func<int, (int, string)> script) =>
+            (IRefitService)typeof(DataManager).GetField("_refitService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Manager(script));
+
+        DataManager Manager(Func<int, (int, string)> script)
         {
             _server = new ScriptedServer(script);
             ConstantHelper.BaseApiUrl = _server.Url;
-            var dataManager = new DataManager(_service, null, null, null, null, null);
-            return (IRefitService)typeof(DataManager).GetField("_refitService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dataManager);
+            return new DataManager(_service, null, null, null, null, new NoTracker());
         }
+
+        sealed class NoTracker : ITrackerService { public void TrackEvent(string eventName, Dictionary<string, string> parameters = null) { } }
 
         Task Refresh(bool force)
         {
@@ -128,6 +135,22 @@ namespace CyleRia.Tests.Rules
             Assert.Equal(expectedCalls, _server.Calls);
             Assert.Equal(new[] { false, true }, _refreshes);
             Assert.Equal(succeeds, result != null);
+        }
+
+        [Fact]
+        public async Task TokenNearExpiry_IsRenewedForTheUserWhoLoggedIn_WithoutAutoLogin()
+        {
+            var dataManager = Manager(n => (200, n == 5 ? "\"Success\"" : new[] { 2, 4, 7 }.Contains(n) ? "{\"AccessMode\":\"UserRegisteredTrial\"}" : $"\"token{n}\""));
+            Assert.Equal("token1", await dataManager.Login(false, "yogafan", "Stretch123"));
+
+            Settings.TokenExpirationDate = DateTime.UtcNow;
+            await dataManager.GetAccessMode();
+            Assert.Matches("^GET /api/Provide\\?.*&Name=yogafan&Part=Stretch123&", _server.Requests[2]);
+
+            Assert.True(await dataManager.Deactivate());                    // the device leaves the user: the device's own login
+            Settings.TokenExpirationDate = DateTime.UtcNow;
+            await dataManager.GetAccessMode();
+            Assert.Matches("^GET /api/Provide\\?.*&Part=&", _server.Requests[5]);
         }
 
         [Fact]
