@@ -13,6 +13,9 @@ using CyleRia.Core.BusinessLogic.Services;
 using CyleRia.Core.Contracts.Services;
 using CyleRia.Core.Helpers;
 using CyleRia.Core.Models.Api;
+using CyleRia.Core.Models.Enums;
+using CyleRia.Core.Models.Views;
+using CyleRia.Core.Repositories;
 using CyleRia.Core.Managers;
 using CyleRia.Core.Services;
 using Xamarin.Essentials;
@@ -72,11 +75,12 @@ namespace CyleRia.Tests.Rules
         IRefitService Client(Func<int, (int, string)> script) =>
             (IRefitService)typeof(DataManager).GetField("_refitService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Manager(script));
 
-        DataManager Manager(Func<int, (int, string)> script)
+        DataManager Manager(Func<int, (int, string)> script, bool withStore = false)
         {
             _server = new ScriptedServer(script);
             ConstantHelper.BaseApiUrl = _server.Url;
-            return new DataManager(_service, null, null, null, null, new NoTracker());
+            return withStore ? new DataManager(_service, new FilterRepository(), new DownloadsFilterRepository(), null, null, new NoTracker())
+                             : new DataManager(_service, null, null, null, null, new NoTracker());
         }
 
         sealed class NoTracker : ITrackerService { public void TrackEvent(string eventName, Dictionary<string, string> parameters = null) { } }
@@ -151,6 +155,18 @@ namespace CyleRia.Tests.Rules
             Settings.TokenExpirationDate = DateTime.UtcNow;
             await dataManager.GetAccessMode();
             Assert.Matches("^GET /api/Provide\\?.*&Part=&", _server.Requests[5]);
+        }
+
+        [Fact]
+        public async Task FiltersRequestFailing_WithTeacherImages_StillGivesTheStoredFilters()
+        {
+            var dataManager = Manager(n => (404, "missing"), withStore: true);
+            var given = new List<FilterModel>();
+
+            await dataManager.GetFiltersAsync(f => { given.Add(f); return Task.CompletedTask; }, FilterTargetTypeEnum.AllClasses, true);
+
+            Assert.Null(given[0]);
+            Assert.NotNull(given[1]);
         }
 
         [Fact]
