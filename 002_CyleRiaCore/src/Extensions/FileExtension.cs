@@ -140,7 +140,8 @@ namespace CyleRia.Core.Extensions
                         // stops when the space figure is the smaller.
                         long availableSpace = externalStorageService.GetAvailableSpace(Settings.StoreDateOnCd == false);
                         string oldDirectory = externalStorageService.GetExternalDirectoryOld();
-                        long neededSpace = oldDirectory != null && Directory.Exists(Path.Combine(oldDirectory, MediaFolder)) ? new DirectoryInfo(Path.Combine(oldDirectory, MediaFolder)).GetFiles().Sum(f => f.Length) : 0;
+                        string oldMediaFolder = oldDirectory == null ? null : Path.Combine(oldDirectory, MediaFolder);
+                        long neededSpace = Directory.Exists(oldMediaFolder) ? new DirectoryInfo(oldMediaFolder).GetFiles().Sum(f => f.Length) : 0;
                         if (availableSpace < neededSpace)
                         {
                             LogHelper.Error(new Exception("Not enough storage: available " + availableSpace.ToMemoryString() + ", needed: " +

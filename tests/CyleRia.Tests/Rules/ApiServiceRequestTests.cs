@@ -79,8 +79,7 @@ namespace CyleRia.Tests.Rules
         {
             _server = new ScriptedServer(script);
             ConstantHelper.BaseApiUrl = _server.Url;
-            return withStore ? new DataManager(_service, new FilterRepository(), new DownloadsFilterRepository(), null, null, new NoTracker())
-                             : new DataManager(_service, null, null, null, null, new NoTracker());
+            return new DataManager(_service, withStore ? new FilterRepository() : null, withStore ? new DownloadsFilterRepository() : null, null, null, new NoTracker());
         }
 
         sealed class NoTracker : ITrackerService { public void TrackEvent(string eventName, Dictionary<string, string> parameters = null) { } }
