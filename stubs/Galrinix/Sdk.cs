@@ -1,4 +1,4 @@
-// Stands in for the attribution SDK's Java classes (com.galrinix.*) that the binding 001_ComGalrinix calls through JNI:
+// Stands in for the attribution SDK's Java classes (com.galrinix.*) that the binding Com.Galrinix calls through JNI:
 // GalriNixLib (init, start/stop tracking, events), AFDeepLinkManager, Foreground, AFEvent and its event classes, MandatoryFields.
 using System;
 using System.Collections.Generic;
