@@ -119,7 +119,7 @@ namespace CyleRia.Tests.Jobs
             s.WaitFor("MY FAVORITES");
             s.Send("click \"ABOUT\"");
             var screen = s.WaitFor("Deactivate");
-            var manifest = System.IO.File.ReadAllText(System.IO.Path.Combine(DeviceSession.Root, "003_CyleRiaFireTV", "Properties", "AndroidManifest.xml"));
+            var manifest = System.IO.File.ReadAllText(System.IO.Path.Combine(DeviceSession.Root, "CyleRia.FireTV", "Properties", "AndroidManifest.xml"));
             Assert.Contains($"Version {Regex.Match(manifest, "android:versionCode=\"(\\d+)\"").Groups[1].Value}\"", screen);
             Assert.Matches("textViewHeaderAbout \"[^\"]*FireTV", screen);
             Assert.Matches("textViewAboutGrid \"[^\"]*Version \\d", screen);
