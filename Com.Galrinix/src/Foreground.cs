@@ -44,7 +44,7 @@ namespace Com.Galrinix
             }
         }
 
-        internal static new IntPtr class_ref {
+        internal static IntPtr class_ref {
             get {
                 return _members.JniPeerType.PeerReference.Handle;
             }
@@ -262,11 +262,11 @@ namespace Com.Galrinix
         public interface IListener : IJavaObject, IJavaPeerable
         {
             // Metadata.xml XPath method reference: path="/api/package[@name='com.galrinix']/class[@name='Foreground.Listener']/method[@name='onBecameBackground' and count(parameter)=1 and parameter[1][@type='android.content.Context']]"
-            [Register ("onBecameBackground", "(Landroid/content/Context;)V", "GetOnBecameBackground_Landroid_content_Context_Handler:Com.Galrinix.Foreground/IListenerInvoker, DrameVik")]
+            [Register ("onBecameBackground", "(Landroid/content/Context;)V", "GetOnBecameBackground_Landroid_content_Context_Handler:Com.Galrinix.Foreground/IListenerInvoker, Com.Galrinix")]
             void OnBecameBackground (global::Android.Content.Context p0);
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.galrinix']/class[@name='Foreground.Listener']/method[@name='onBecameForeground' and count(parameter)=1 and parameter[1][@type='android.app.Activity']]"
-            [Register ("onBecameForeground", "(Landroid/app/Activity;)V", "GetOnBecameForeground_Landroid_app_Activity_Handler:Com.Galrinix.Foreground/IListenerInvoker, DrameVik")]
+            [Register ("onBecameForeground", "(Landroid/app/Activity;)V", "GetOnBecameForeground_Landroid_app_Activity_Handler:Com.Galrinix.Foreground/IListenerInvoker, Com.Galrinix")]
             void OnBecameForeground (global::Android.App.Activity p0);
         }
 
