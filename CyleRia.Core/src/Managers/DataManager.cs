@@ -100,9 +100,9 @@ namespace CyleRia.Core.Managers
                 filterApi = await _apiService.Request(() => _refitService.GetFilters(), RefreshToken);
                 if(IncludeTeachersImage && filterApi != null)
                 {
-                    FilterSetApiModel Filters2 = await _apiService.Request(() => _refitService.GetFilters2());
-                    if (Filters2 != null)
-                        filterApi.Teachers = Filters2.Teachers.Join(filterApi.Teachers, teacher2 => teacher2.ID, teacher => teacher.ID, (teacher2, teacher) => new FilterItemApiModel { ID = teacher.ID, FilterItemName = teacher.FilterItemName, Description= teacher.Description, ImageUrl=teacher2.ImageUrl}).ToList();
+                    FilterSetApiModel filtersWithImages = await _apiService.Request(() => _refitService.GetFiltersWithTeacherImages());
+                    if (filtersWithImages != null)
+                        filterApi.Teachers = filtersWithImages.Teachers.Join(filterApi.Teachers, teacherWithImage => teacherWithImage.ID, teacher => teacher.ID, (teacherWithImage, teacher) => new FilterItemApiModel { ID = teacher.ID, FilterItemName = teacher.FilterItemName, Description= teacher.Description, ImageUrl=teacherWithImage.ImageUrl}).ToList();
                 }
                 filter = FilterMapper.FilterSetModelApiToFilterModel(filterApi);
 
@@ -873,9 +873,9 @@ namespace CyleRia.Core.Managers
                 filterApi = await _apiService.Request(() => _refitService.GetFilters(), RefreshToken);
                 if (IncludeTeachersImage && filterApi != null)
                 {
-                    FilterSetApiModel Filters2 = await _apiService.Request(() => _refitService.GetFilters2());
-                    if (Filters2 != null)
-                        filterApi.Teachers = Filters2.Teachers.Join(filterApi.Teachers, teacher2 => teacher2.ID, teacher => teacher.ID, (teacher2, teacher) => new FilterItemApiModel { ID = teacher.ID, FilterItemName = teacher.FilterItemName, Description = teacher.Description, ImageUrl = teacher2.ImageUrl }).ToList();
+                    FilterSetApiModel filtersWithImages = await _apiService.Request(() => _refitService.GetFiltersWithTeacherImages());
+                    if (filtersWithImages != null)
+                        filterApi.Teachers = filtersWithImages.Teachers.Join(filterApi.Teachers, teacherWithImage => teacherWithImage.ID, teacher => teacher.ID, (teacherWithImage, teacher) => new FilterItemApiModel { ID = teacher.ID, FilterItemName = teacher.FilterItemName, Description = teacher.Description, ImageUrl = teacherWithImage.ImageUrl }).ToList();
                 }
                 filter = FilterMapper.FilterSetModelApiToFilterModel(filterApi);
 

@@ -23,7 +23,7 @@ namespace CyleRia.Core.Contracts.Services
         Task<string> Deactivate();
 
         [Get("/api/Filters2?AccessToken=access_token_key")]
-        Task<FilterSetApiModel> GetFilters2();
+        Task<FilterSetApiModel> GetFiltersWithTeacherImages();
 
         [Get("/api/Filters?AccessToken=access_token_key")]
         Task<FilterSetApiModel> GetFilters();

@@ -59,9 +59,9 @@ namespace CyleRia.Core.Contracts.Services
             return (Task<string>)Invoke("Deactivate", new Type[0], new object[0]);
         }
 
-        Task<FilterSetApiModel> IRefitService.GetFilters2()
+        Task<FilterSetApiModel> IRefitService.GetFiltersWithTeacherImages()
         {
-            return (Task<FilterSetApiModel>)Invoke("GetFilters2", new Type[0], new object[0]);
+            return (Task<FilterSetApiModel>)Invoke("GetFiltersWithTeacherImages", new Type[0], new object[0]);
         }
 
         Task<FilterSetApiModel> IRefitService.GetFilters()
