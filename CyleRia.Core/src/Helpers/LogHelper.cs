@@ -276,8 +276,8 @@ namespace CyleRia.Core.Helpers
                 {
                     if (File.Exists(filename))
                     {
-                        var smth = File.ReadAllBytes(filename);
-                        return (smth.Length < FileLimitHigh) ? smth : null;
+                        var bytes = File.ReadAllBytes(filename);
+                        return (bytes.Length < FileLimitHigh) ? bytes : null;
                     }
                 }
                 catch (IOException ex)

@@ -79,9 +79,9 @@ namespace CyleRia.Core.Services
 
                     do
                     {
-                        var bytRyed = await stream.ReadAsync(buffer, 0, buffer.Length, pauseToken);
+                        var bytesRead = await stream.ReadAsync(buffer, 0, buffer.Length, pauseToken);
 
-                        if (bytRyed == 0)
+                        if (bytesRead == 0)
                         {
                             if (_connectivityService.IsConnected && file.TotalDataLength - file.FileSize() < _bufferSize * 2)
                             {
@@ -92,8 +92,8 @@ namespace CyleRia.Core.Services
                         }
                         else
                         {
-                            await fileStream.WriteAsync(buffer, 0, bytRyed);
-                            file.ReadDataLength += bytRyed;
+                            await fileStream.WriteAsync(buffer, 0, bytesRead);
+                            file.ReadDataLength += bytesRead;
                         }
 
                         if (canSendProgress)
