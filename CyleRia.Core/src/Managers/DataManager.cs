@@ -326,9 +326,9 @@ namespace CyleRia.Core.Managers
         {
             LogHelper.Debug(id.ToString());
 
-            var programModel = await _apiService.Request(()=> _refitService.GetProgramDetails(id), RefreshToken);
+            var programApi = await _apiService.Request(()=> _refitService.GetProgramDetails(id), RefreshToken);
 
-            return programModel?.ProgramApiModelToProgramModel() ?? null;
+            return programApi?.ProgramApiModelToProgramModel();
         }
 
         public async Task<bool> PostIsFavorite(int id, bool isFavorite)
