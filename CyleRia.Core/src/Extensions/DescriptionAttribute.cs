@@ -11,14 +11,14 @@ namespace CyleRia.Core.Extensions
         public static readonly DescriptionAttribute Default = new DescriptionAttribute();
 
         /// <summary>
-        /// Initializes a new instance of  with no text.
+        /// Initializes a new instance of <see cref="DescriptionAttribute"/> with no text.
         /// </summary>
         public DescriptionAttribute() : this(string.Empty)
         {
         }
 
         /// <summary>
-        /// Initializes a new instance of  with a description.
+        /// Initializes a new instance of <see cref="DescriptionAttribute"/> with a description.
         /// </summary>
         public DescriptionAttribute(string description)
         {
