@@ -407,27 +407,27 @@ namespace CyleRia.Core.Helpers.Mappers
             return filterOptions;
         }
 
-        public static System.Collections.Generic.List<CyleRia.Core.Models.Database.SortOptionDbModel> SortOptionsApiToSortOptionsDb(this System.Collections.Generic.List<CyleRia.Core.Models.Api.SortOptionApiModel> apiOptions)
+        public static System.Collections.Generic.List<SortOptionDbModel> SortOptionsApiToSortOptionsDb(this System.Collections.Generic.List<SortOptionApiModel> apiOptions)
         {
-            return apiOptions.Select(o => new CyleRia.Core.Models.Database.SortOptionDbModel()
+            return apiOptions.Select(o => new SortOptionDbModel()
             {
                 SortName = o.SortName,
                 SortType = o.SortType
             }).ToList();
         }
 
-        public static System.Collections.Generic.List<CyleRia.Core.Models.Views.SortOptionModel> SortOptionsDbToSortOptions(this System.Collections.Generic.List<CyleRia.Core.Models.Database.SortOptionDbModel> dbOptions, FilterTargetTypeEnum targetType)
+        public static System.Collections.Generic.List<SortOptionModel> SortOptionsDbToSortOptions(this System.Collections.Generic.List<SortOptionDbModel> dbOptions, FilterTargetTypeEnum targetType)
         {
             if (targetType == FilterTargetTypeEnum.AllClasses)
             {
-                return dbOptions.Select(o => new CyleRia.Core.Models.Views.SortOptionModel()
+                return dbOptions.Select(o => new SortOptionModel()
                 {
                     SortName = o.SortName,
                     SortType = o.SortType,
                     IsActive = o.IsActiveForAllClasses,
                 }).ToList();
             }
-            return dbOptions.Select(o => new CyleRia.Core.Models.Views.SortOptionModel()
+            return dbOptions.Select(o => new SortOptionModel()
             {
                 SortName = o.SortName,
                 SortType = o.SortType,
