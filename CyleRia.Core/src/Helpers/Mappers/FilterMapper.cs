@@ -110,7 +110,7 @@ namespace CyleRia.Core.Helpers.Mappers
                 }
                 else
                 {
-                    var tempGroups = options.GroupBy(p => p.Category, (k, c) => new FilterCategoryModel()
+                    filter.FilterFocuseGroups = options.GroupBy(p => p.Category, (k, c) => new FilterCategoryModel()
                     {
                         Title = k,
                         FilterOptions = c.Select(cs => new FilterOptionItemModel()
@@ -121,8 +121,6 @@ namespace CyleRia.Core.Helpers.Mappers
                             ImageUrl = cs.ImageUrl
                         }).ToList()
                     }).ToList();
-
-                    filter.FilterFocuseGroups = tempGroups;
                 }
 
             }
@@ -174,7 +172,7 @@ namespace CyleRia.Core.Helpers.Mappers
                 }
                 else
                 {
-                    var tempGroups = options.GroupBy(p => p.Category, (k, c) => new FilterCategoryModel()
+                    filter.FilterFocuseGroups = options.GroupBy(p => p.Category, (k, c) => new FilterCategoryModel()
                     {
                         Title = k,
                         FilterOptions = c.Select(cs => new FilterOptionItemModel()
@@ -184,8 +182,6 @@ namespace CyleRia.Core.Helpers.Mappers
                             IsSelected = cs.IsSelected
                         }).ToList()
                     }).ToList();
-
-                    filter.FilterFocuseGroups = tempGroups;
                 }
 
             }
