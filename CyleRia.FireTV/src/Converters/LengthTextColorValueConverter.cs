@@ -20,22 +20,20 @@ namespace CyleRia.FireTV.Converters
                 return new Color(ContextCompat.GetColor(Application.Context, Resource.Color.txt_color_secondary));
             }
 
-            // Despite its name, this holds the resolved ARGB colour that GetColor returns, not a
-            // resource id.
-            int colorResourceId;
+            int color;
 
             // The comparison needs both the leading space and the em dash, so a dash without the
             // space is coloured white.
             if (value == " —")
             {
-                colorResourceId = ContextCompat.GetColor(Application.Context, Resource.Color.txt_color_secondary);
+                color = ContextCompat.GetColor(Application.Context, Resource.Color.txt_color_secondary);
             }
             else
             {
-                colorResourceId = ContextCompat.GetColor(Application.Context, Resource.Color.white);
+                color = ContextCompat.GetColor(Application.Context, Resource.Color.white);
             }
             
-            return new Color(colorResourceId);
+            return new Color(color);
         }
     }
 }
