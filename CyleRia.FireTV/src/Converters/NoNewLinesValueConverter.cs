@@ -1,6 +1,6 @@
 /*
  * Strips every line feed and carriage return, joining lines with no space in between, and a null
- * value makes the first Replace call throw.
+ * value stays null.
  */
 namespace CyleRia.FireTV.Converters
 {
