@@ -60,17 +60,17 @@ namespace CyleRia.FireTV.TargetBindings
 			SpannableString mainString = null;
 			if (value.StoreSubscriptionId.ToLower().Contains("yearly"))
 			{
-				string whitespace = "YEARLY (USD)";
-				mainString = new SpannableString(whitespace);
-				mainString.SetSpan(new ForegroundColorSpan(Android.Graphics.Color.Black), 0, whitespace.Length, SpanTypes.ExclusiveExclusive);
-				mainString.SetSpan(new AbsoluteSizeSpan(12, true), 0, whitespace.Length, SpanTypes.ExclusiveExclusive);
+				string label = "YEARLY (USD)";
+				mainString = new SpannableString(label);
+				mainString.SetSpan(new ForegroundColorSpan(Android.Graphics.Color.Black), 0, label.Length, SpanTypes.ExclusiveExclusive);
+				mainString.SetSpan(new AbsoluteSizeSpan(12, true), 0, label.Length, SpanTypes.ExclusiveExclusive);
 			}
 			else if (value.StoreSubscriptionId.ToLower().Contains("monthly"))
 			{
-				string whitespace = "MONTHLY (USD)";
-				mainString = new SpannableString(whitespace);
-				mainString.SetSpan(new ForegroundColorSpan(Android.Graphics.Color.Black), 0, whitespace.Length, SpanTypes.ExclusiveExclusive);
-				mainString.SetSpan(new AbsoluteSizeSpan(12, true), 0, whitespace.Length, SpanTypes.ExclusiveExclusive);
+				string label = "MONTHLY (USD)";
+				mainString = new SpannableString(label);
+				mainString.SetSpan(new ForegroundColorSpan(Android.Graphics.Color.Black), 0, label.Length, SpanTypes.ExclusiveExclusive);
+				mainString.SetSpan(new AbsoluteSizeSpan(12, true), 0, label.Length, SpanTypes.ExclusiveExclusive);
 			}
 			if (value.UsesIntroductory 
 				&& !(value.IntroductoryPrice is null) 
