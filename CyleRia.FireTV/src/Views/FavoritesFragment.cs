@@ -14,7 +14,6 @@ using CyleRia.FireTV.Helpers.Adapters;
 using CyleRia.FireTV.ViewModels;
 using CyleRia.FireTV.Views.Common;
 using System;
-using MvvmCross.Base;
 
 namespace CyleRia.FireTV.Views
 {
@@ -25,9 +24,9 @@ namespace CyleRia.FireTV.Views
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            var ignoreThis = this.BindingInflate(Resource.Layout.classesCategoryFragment, null);
+            var view = this.BindingInflate(Resource.Layout.classesCategoryFragment, null);
 
-            VerticalGridView verticalGridView = ignoreThis.FindViewById<VerticalGridView>(Resource.Id.verticalGridView);
+            VerticalGridView verticalGridView = view.FindViewById<VerticalGridView>(Resource.Id.verticalGridView);
             var allClassesListAdapter = new AllClassesRowRecyclerAdapter((IMvxAndroidBindingContext)BindingContext, BindingContext.DataContext as FavoritesFragmentViewModel);
             allClassesListAdapter.ItemTemplateSelector = (new MvxDefaultTemplateSelector(Resource.Layout.all_classes_card_layout));
             allClassesListAdapter.ItemsSource = ViewModel?.YogaClasses;
@@ -49,14 +48,14 @@ namespace CyleRia.FireTV.Views
             };
 
             var classesScrollListener = new ClassesRecyclerViewOnScrollListener(verticalGridView.GetLayoutManager(),
-					((IMvxDataConsumer)BindingContext).DataContext as FavoritesFragmentViewModel);
+					BindingContext.DataContext as FavoritesFragmentViewModel);
 
             verticalGridView.AddOnScrollListener(classesScrollListener);
 
             int[] filterOptionRvIds = { Resource.Id.level, Resource.Id.intensity, Resource.Id.duration, Resource.Id.equipment, Resource.Id.style };
             foreach (var rvId in filterOptionRvIds)
             {
-                MvxRecyclerView filterOptionItemRv = ignoreThis.FindViewById<MvxRecyclerView>(rvId);
+                MvxRecyclerView filterOptionItemRv = view.FindViewById<MvxRecyclerView>(rvId);
                 MvxGuardedGridLayoutManager layoutManager = new MvxGuardedGridLayoutManager(Activity, 1);
                 layoutManager.Orientation = LinearLayoutManager.Horizontal;
                 filterOptionItemRv.SetLayoutManager(layoutManager);
@@ -66,10 +65,10 @@ namespace CyleRia.FireTV.Views
                 };
             }
 
-            var searchEditText = ignoreThis.FindViewById<EditText>(Resource.Id.search_keyword_input);
+            var searchEditText = view.FindViewById<EditText>(Resource.Id.search_keyword_input);
             searchEditText.FocusChange += SearchEditText_FocusChange;
             searchEditText.TextChanged += SearchEditText_TextChanged;
-            return ignoreThis;
+            return view;
         }
 
         private void SearchEditText_TextChanged(object sender, TextChangedEventArgs e)

@@ -3,7 +3,6 @@ using AndroidX.RecyclerView.Widget;
 using Android.Views;
 using AndroidX.ConstraintLayout.Widget;
 using AndroidX.Leanback.Widget;
-using MvvmCross.Base;
 using MvvmCross.DroidX.Leanback.Widgets;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;
@@ -25,7 +24,7 @@ namespace CyleRia.FireTV.Helpers.Adapters
         {
             var vh = base.OnCreateViewHolder(parent, viewType);
             var adapter = new AllClassesColumnRecyclerAdapter
-                (BindingContext, ((IMvxDataConsumer)BindingContext).DataContext as IViewModelBase);
+                (BindingContext, BindingContext.DataContext as IViewModelBase);
             adapter.ItemTemplateSelector = new MvxDefaultTemplateSelector(Resource.Layout.item_class_vertical);
             var horizontalGridView = vh.ItemView.FindViewById<MvxHorizontalGridView>(Resource.Id.horizontalGridView);
             horizontalGridView.WindowAlignment = BaseGridView.WindowAlignNoEdge;

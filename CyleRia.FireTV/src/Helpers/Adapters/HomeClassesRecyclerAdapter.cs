@@ -3,7 +3,6 @@ using AndroidX.RecyclerView.Widget;
 using Android.Widget;
 using CyleRia.FireTV.Contracts;
 using AndroidX.ConstraintLayout.Widget;
-using MvvmCross.Base;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using CyleRia.Core.Models.Views;
@@ -17,7 +16,7 @@ namespace CyleRia.FireTV.Helpers.Adapters
         private IViewModelBase _viewModel;
         public HomeClassesRecyclerAdapter(IMvxAndroidBindingContext bindingContext) : base(bindingContext)
         {
-            _viewModel = ((IMvxDataConsumer)bindingContext).DataContext as IViewModelBase;
+            _viewModel = bindingContext.DataContext as IViewModelBase;
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
