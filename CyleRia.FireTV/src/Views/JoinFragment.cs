@@ -20,11 +20,11 @@ namespace CyleRia.FireTV.Views
             var view = this.BindingInflate(Resource.Layout.joinPage, null);
 
             var recyclerView = view.FindViewById<MvxRecyclerView>(Resource.Id.plansListView);
-            MvxGuardedGridLayoutManager layoutManagerEquipments = new MvxGuardedGridLayoutManager(Activity, 2)
+            MvxGuardedGridLayoutManager layoutManager = new MvxGuardedGridLayoutManager(Activity, 2)
             {
                 Orientation = LinearLayoutManager.Vertical
             };
-            recyclerView.SetLayoutManager(layoutManagerEquipments);
+            recyclerView.SetLayoutManager(layoutManager);
 
             return view;
         }

@@ -19,11 +19,11 @@ namespace CyleRia.FireTV.Views.AllClasses
             base.OnCreateView(inflater, container, savedInstanceState);
             var view = this.BindingInflate(Resource.Layout.stylesFilterPage, null);
             var recyclerView = view.FindViewById<MvxRecyclerView>(Resource.Id.styleList);
-                MvxGuardedLinearLayoutManager layoutManagerEquipments = new MvxGuardedLinearLayoutManager(this.Activity)
+                MvxGuardedLinearLayoutManager layoutManager = new MvxGuardedLinearLayoutManager(this.Activity)
                 {
                     Orientation = LinearLayoutManager.Vertical
                 };
-                recyclerView.SetLayoutManager(layoutManagerEquipments);
+                recyclerView.SetLayoutManager(layoutManager);
             return view;
         }
     }
