@@ -45,14 +45,14 @@ namespace CyleRia.FireTV.Views
             grayStates[1] = new int[] { Android.Resource.Attribute.StateFocused };
             grayStates[2] = new int[] { Android.Resource.Attribute.StateEnabled };
             int[] grayColors = new int[] { c, c, Color.White };
-            ColorStateList giCsl_gray = new ColorStateList(grayStates, grayColors);
+            ColorStateList grayStateList = new ColorStateList(grayStates, grayColors);
 
             int[] imgListId = new int[4] { Resource.Id.imgButtonRwd, Resource.Id.imgButtonFwd, Resource.Id.imgButtonRotate, Resource.Id.buttonPlayPause };
 
             foreach (var id in imgListId)
             {
                 var button = _localPlayerView.FindViewById<ImageButton>(id);
-                button.Drawable.SetTintList(giCsl_gray);
+                button.Drawable.SetTintList(grayStateList);
             }
             #endregion
 
@@ -60,10 +60,10 @@ namespace CyleRia.FireTV.Views
             if (string.IsNullOrEmpty(ViewModel.Url))
                 return;
             uri = Android.Net.Uri.Parse(ViewModel.Url);
-            var dataSourceFactory = new MediaSourceBuilder();
+            var mediaSourceBuilder = new MediaSourceBuilder();
 
-            var _source = dataSourceFactory.BuildMediaSource(uri);
-            await MainThread.InvokeOnMainThreadAsync(() => _exoPlayer.Prepare(_source));
+            var source = mediaSourceBuilder.BuildMediaSource(uri);
+            await MainThread.InvokeOnMainThreadAsync(() => _exoPlayer.Prepare(source));
             await MainThread.InvokeOnMainThreadAsync(() => _exoPlayer.PlayWhenReady = true);
         }
 
@@ -85,13 +85,13 @@ namespace CyleRia.FireTV.Views
                 await MainThread.InvokeOnMainThreadAsync(() => _exoPlayer.Stop(true));
                 if (isUrlChanged)
                     _lastPosition = 0;
-                var dataSourceFactory = new MediaSourceBuilder();
+                var mediaSourceBuilder = new MediaSourceBuilder();
                 Android.Net.Uri uri = Android.Net.Uri.Parse(ViewModel.Url);
 
-                var _source = dataSourceFactory.BuildMediaSource(uri);
+                var source = mediaSourceBuilder.BuildMediaSource(uri);
                 await MainThread.InvokeOnMainThreadAsync(() =>
                 {
-                    _exoPlayer.Prepare(_source);
+                    _exoPlayer.Prepare(source);
                     _exoPlayer.SeekTo(_lastPosition);
                     _exoPlayer.PlayWhenReady = _wasPlaying;
                 });
