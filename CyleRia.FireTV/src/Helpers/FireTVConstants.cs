@@ -35,11 +35,11 @@ namespace CyleRia.FireTV.Helpers
             // Both values are pixel counts. The margins are 3.55% of them, rounded up: 1920 ×
             // 0.0355 = 68.16 gives 69, and 1080 × 0.0355 = 38.34 gives 39.
             var displayMetrics = Android.Content.Res.Resources.System.DisplayMetrics;
-            float heightDp = displayMetrics.HeightPixels;
-            float widthDp = displayMetrics.WidthPixels;
+            float heightPixels = displayMetrics.HeightPixels;
+            float widthPixels = displayMetrics.WidthPixels;
 
-            HorizontalMargin = (int)Java.Lang.Math.Ceil(widthDp * 0.0355);
-            VerticalMargin = (int)Java.Lang.Math.Ceil(heightDp * 0.0355);
+            HorizontalMargin = (int)Java.Lang.Math.Ceil(widthPixels * 0.0355);
+            VerticalMargin = (int)Java.Lang.Math.Ceil(heightPixels * 0.0355);
         }
     }
 }
