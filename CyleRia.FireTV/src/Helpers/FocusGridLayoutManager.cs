@@ -50,14 +50,7 @@ namespace CyleRia.FireTV.Helpers
             int position = GetPosition(child);
             ScrollToPosition(position);
 
-            bool focus = false;
-            if (!focus)
-            {
-                if (child.RequestFocus())
-                {
-                    focus = true;
-                }
-            }
+            child.RequestFocus();
             return true;
         }
 

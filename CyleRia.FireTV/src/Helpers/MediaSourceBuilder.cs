@@ -202,9 +202,7 @@ namespace CyleRia.FireTV.Helpers
             }
             else
             {
-                IHttpDataSourceFactory dataSource = BuildHttpDataSourceFactory(listener);
-
-                dataSourceFactory = dataSource;
+                dataSourceFactory = BuildHttpDataSourceFactory(listener);
             }
 
             return BuildReadOnlyCacheDataSource(dataSourceFactory, GetDownloadCache());
