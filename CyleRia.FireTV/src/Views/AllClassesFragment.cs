@@ -29,30 +29,30 @@ namespace CyleRia.FireTV.Views
 
             var view = this.BindingInflate(Resource.Layout.all_classes_screen, null);
 
-            var videosHorizontalFilterGridView = view.FindViewById<VerticalGridView>(Resource.Id.allclasses_list);
+            var classesGridView = view.FindViewById<VerticalGridView>(Resource.Id.allclasses_list);
 
             var allClassesListAdapter = new AllClassesRowRecyclerAdapter((IMvxAndroidBindingContext)BindingContext, BindingContext.DataContext as AllClassesFragmentViewModel);
             allClassesListAdapter.ItemTemplateSelector = new MvxDefaultTemplateSelector(Resource.Layout.all_classes_screen_list_item);
             allClassesListAdapter.ItemsSource = this.ViewModel?.YogaClasses;
-            videosHorizontalFilterGridView.SetAdapter(allClassesListAdapter);
+            classesGridView.SetAdapter(allClassesListAdapter);
 
-            videosHorizontalFilterGridView.WindowAlignment = BaseGridView.WindowAlignNoEdge;
-            videosHorizontalFilterGridView.WindowAlignmentOffsetPercent = 0;
-            videosHorizontalFilterGridView.WindowAlignmentOffset = 0;
-            videosHorizontalFilterGridView.ItemAlignmentOffsetPercent = 0;
-            videosHorizontalFilterGridView.SetItemSpacing(((int)FireTVConstants.Density) * 10);
+            classesGridView.WindowAlignment = BaseGridView.WindowAlignNoEdge;
+            classesGridView.WindowAlignmentOffsetPercent = 0;
+            classesGridView.WindowAlignmentOffset = 0;
+            classesGridView.ItemAlignmentOffsetPercent = 0;
+            classesGridView.SetItemSpacing(((int)FireTVConstants.Density) * 10);
 
             ViewModel.PropertyChanged += async (s, e) =>
             {
                 if (e.PropertyName == nameof(ViewModel.YogaClasses))
                 {
-                    videosHorizontalFilterGridView.ScrollToPosition(0);
+                    classesGridView.ScrollToPosition(0);
                     allClassesListAdapter.ItemsSource = this.ViewModel?.YogaClasses;
                 }
             };
 
-            var scrollListener = new ClassesRecyclerViewOnScrollListener(videosHorizontalFilterGridView.GetLayoutManager(), BindingContext.DataContext as AllClassesFragmentViewModel);
-            videosHorizontalFilterGridView.AddOnScrollListener(scrollListener);
+            var scrollListener = new ClassesRecyclerViewOnScrollListener(classesGridView.GetLayoutManager(), BindingContext.DataContext as AllClassesFragmentViewModel);
+            classesGridView.AddOnScrollListener(scrollListener);
 
             var filterOptionTypesRecyclerView = new int[] { Resource.Id.filterOptionTypesRecyclerView, Resource.Id.filterDurationOptionTypesRecyclerView, Resource.Id.filterInstructorOptionTypesRecyclerView, Resource.Id.filterFocusOptionTypesRecyclerView, Resource.Id.filterSortOptionTypesRecyclerView};
             foreach (var filterRecyclerView in filterOptionTypesRecyclerView)

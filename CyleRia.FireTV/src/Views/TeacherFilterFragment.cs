@@ -24,16 +24,16 @@ namespace CyleRia.FireTV.Views
 
             var view = this.BindingInflate(Resource.Layout.filter_teacher_option_screen, null);
 
-            var filterHorizontalFilterRecyclerView = view.FindViewById<MvxRecyclerView>(Resource.Id.filterTeacherRecyclerView);
+            var teacherRecyclerView = view.FindViewById<MvxRecyclerView>(Resource.Id.filterTeacherRecyclerView);
             var filterGridViewManager = new FocusGridLayoutManager(Activity, 5)
             {
                 Orientation = Android.Widget.GridLayout.Vertical,
                 ReverseLayout = false
             };
-            filterHorizontalFilterRecyclerView.SetLayoutManager(filterGridViewManager);
+            teacherRecyclerView.SetLayoutManager(filterGridViewManager);
             var divider = new GridDividerItemDecoration(Activity, Android.Widget.GridLayout.Horizontal, 10);
-            filterHorizontalFilterRecyclerView.AddItemDecoration(divider);
-            filterHorizontalFilterRecyclerView.Adapter = new TeacherOptionItemRecyclerAdapter((IMvxAndroidBindingContext)BindingContext);
+            teacherRecyclerView.AddItemDecoration(divider);
+            teacherRecyclerView.Adapter = new TeacherOptionItemRecyclerAdapter((IMvxAndroidBindingContext)BindingContext);
 
             return view;
         }
