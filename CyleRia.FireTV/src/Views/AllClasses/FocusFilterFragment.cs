@@ -32,7 +32,7 @@ namespace CyleRia.FireTV.Views.AllClasses
                 }
             };
 
-            categoriesList.AddItemDecoration(new GridDividerItemDecoration(Context, 0, (int)FireTVConstants.Density));
+            categoriesList.AddItemDecoration(new GridDividerItemDecoration(Context, Android.Widget.LinearLayout.Horizontal, (int)FireTVConstants.Density));
 
             var recTags = view.FindViewById<MvxRecyclerView>(Resource.Id.tags_list);
             recTags.SetLayoutManager(new MvxGuardedLinearLayoutManager(Activity) { Orientation = Android.Widget.LinearLayout.Vertical });
