@@ -52,16 +52,16 @@ namespace CyleRia.FireTV.Helpers
             var currentHostActivityViewModelType = GetCurrentActivityViewModelType();
             // A reload holds only when the key is present and its value equals the reload value;
             // any other value is handled as a normal request.
-            var loadingStatus = false;
+            var isReload = false;
             if (request.PresentationValues != null &&
                  request.PresentationValues.ContainsKey(FireTVConstants.Reload.Item1) &&
                  request.PresentationValues[FireTVConstants.Reload.Item1] == FireTVConstants.Reload.Item2)
             {
-                loadingStatus = true;
+                isReload = true;
             }
-            if (attribute.ActivityHostViewModelType != currentHostActivityViewModelType || loadingStatus)
+            if (attribute.ActivityHostViewModelType != currentHostActivityViewModelType || isReload)
             {
-                if (!loadingStatus)
+                if (!isReload)
                 {
                     MvxLog.Trace("Activity host with ViewModelType {0} is not CurrentTopActivity. " +
                               "Showing Activity before showing Fragment for {1}",
