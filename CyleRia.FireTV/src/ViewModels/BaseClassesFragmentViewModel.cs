@@ -433,14 +433,14 @@ namespace CyleRia.FireTV.ViewModels
                     filter = new FilterModel();
                 if (filter.FilterCategories == null)
                     filter.FilterCategories = new ObservableRangeCollection<FilterItemModel>();
-                FilterItemModel milesItem = new FilterItemModel()
+                FilterItemModel lengthItem = new FilterItemModel()
                 {
                     Type = FilterType.Length
                 };
                 if (filter.FilterCategories.Count < 3)
-                    filter.FilterCategories.Add(milesItem);
+                    filter.FilterCategories.Add(lengthItem);
                 else
-                    filter.FilterCategories.Insert(2, milesItem);
+                    filter.FilterCategories.Insert(2, lengthItem);
 
                 filter.FilterCategories.Add(new FilterItemModel()
                 {

@@ -69,14 +69,14 @@ namespace CyleRia.FireTV.ViewModels
                 {
                     foreach (ProgramModel program in programs)
                     {
-                        ProgramCategoryModel vdCategory = categories.FirstOrDefault(c => c.Id == program.CategoryId);
-                        if (vdCategory != null)
+                        ProgramCategoryModel programCategory = categories.FirstOrDefault(c => c.Id == program.CategoryId);
+                        if (programCategory != null)
                         {
-                            if (vdCategory.Programs == null)
+                            if (programCategory.Programs == null)
                             {
-                                vdCategory.Programs = new List<ProgramModel>();
+                                programCategory.Programs = new List<ProgramModel>();
                             }
-                            vdCategory.Programs.Add(program);
+                            programCategory.Programs.Add(program);
                         }
                     }
 
