@@ -19,7 +19,7 @@ namespace CyleRia.FireTV.ViewModels
 
         private bool _processing = false;
         private ProgramModel _program;
-        private ObservableRangeCollection<System.Collections.Generic.List<ClassModel>> _yogaClasses;
+        private ObservableRangeCollection<List<ClassModel>> _yogaClasses;
         private IMvxAsyncCommand<ClassModel> _selectClassItemCommand;
 
         #endregion Fields
@@ -34,12 +34,12 @@ namespace CyleRia.FireTV.ViewModels
                 SetProperty(ref _program, value);
                 if (_program != null && _program.YogaClasses != null)
                 {
-                    YogaClasses = new ObservableRangeCollection<System.Collections.Generic.List<ClassModel>>(_program.YogaClasses.Batch(5, i => i.ToList()));
+                    YogaClasses = new ObservableRangeCollection<List<ClassModel>>(_program.YogaClasses.Batch(5, i => i.ToList()));
                 }
             }
         }
 
-        public ObservableRangeCollection<System.Collections.Generic.List<ClassModel>> YogaClasses
+        public ObservableRangeCollection<List<ClassModel>> YogaClasses
         {
             get => _yogaClasses;
             set => SetProperty(ref _yogaClasses, value);
@@ -68,7 +68,7 @@ namespace CyleRia.FireTV.ViewModels
             try
             {
                 await base.Initialize().ConfigureAwait(true);
-                _trackerService.TrackEvent(ConstantHelper.TrackerEvents.AF_PROGRAM_CLASSES, new System.Collections.Generic.Dictionary<string, string>() { { ConstantHelper.TrackerEvents.Parameters.PROGRAM_NAME, Program?.Name } });
+                _trackerService.TrackEvent(ConstantHelper.TrackerEvents.AF_PROGRAM_CLASSES, new Dictionary<string, string>() { { ConstantHelper.TrackerEvents.Parameters.PROGRAM_NAME, Program?.Name } });
                 _initializedWithoutErrors = true;
             }
             catch (Exception ex)
