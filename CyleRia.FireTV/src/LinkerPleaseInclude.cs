@@ -68,16 +68,16 @@ namespace CyleRia.FireTV
             constraintLayout.Visibility = UseMe(constraintLayout.Visibility);
         }
 
-        private void IncludeMvxRecyclerView(MvvmCross.DroidX.RecyclerView.MvxRecyclerView MvxRecyclerView)
+        private void IncludeMvxRecyclerView(MvvmCross.DroidX.RecyclerView.MvxRecyclerView mvxRecyclerView)
         {
-            MvxRecyclerView.ItemsSource = UseMe(MvxRecyclerView.ItemsSource);
+            mvxRecyclerView.ItemsSource = UseMe(mvxRecyclerView.ItemsSource);
 
-            MvxRecyclerView.ItemClick = UseMe(MvxRecyclerView.ItemClick);
+            mvxRecyclerView.ItemClick = UseMe(mvxRecyclerView.ItemClick);
 
-            MvxRecyclerView.Click += (s, e) => { };
-            MvxRecyclerView.ContextClick += (s, e) => { };
-            MvxRecyclerView.LongClick += (s, e) => { };
-            MvxRecyclerView.Visibility = UseMe(MvxRecyclerView.Visibility);
+            mvxRecyclerView.Click += (s, e) => { };
+            mvxRecyclerView.ContextClick += (s, e) => { };
+            mvxRecyclerView.LongClick += (s, e) => { };
+            mvxRecyclerView.Visibility = UseMe(mvxRecyclerView.Visibility);
         }
 
         private void Include(RecyclerView.ViewHolder vh, MvxRecyclerView list)

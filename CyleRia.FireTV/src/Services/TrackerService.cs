@@ -10,18 +10,18 @@ namespace CyleRia.FireTV.Services
     {
         public void TrackEvent(string eventName, Dictionary<string, string> parameters)
         {
-            var javaObject = new Dictionary<string, Java.Lang.Object>();
+            var javaParameters = new Dictionary<string, Java.Lang.Object>();
 
             if (parameters != null)
             {
                 foreach (KeyValuePair<string, string> entry in parameters)
                 {
-                    javaObject.Add(entry.Key, entry.Value);
+                    javaParameters.Add(entry.Key, entry.Value);
                 }
             }
 
             Android.Content.Context context = Application.Context;
-            GalriNixLib.Instance.TrackEvent(context, eventName, javaObject);
+            GalriNixLib.Instance.TrackEvent(context, eventName, javaParameters);
         }
     }
 }
